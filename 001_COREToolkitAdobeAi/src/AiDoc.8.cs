@@ -1,0 +1,58 @@
+using Microsoft.CSharp.RuntimeBinder;
+using System.Collections.Generic;
+
+
+namespace CORE.Toolkit.Adobe.Ai
+{
+    public partial class AiDoc
+    {
+        /// <summary>
+        /// Gets the swatches of the document
+        /// </summary>
+        public List<AiSwatch> GetSwatches()
+        {
+            List<AiSwatch> list = new List<AiSwatch>();
+            // Automation collections are 1-based, so the loop runs 0..Count-1 and indexes i + 1;
+            // with three swatches it reads items 1, 2 and 3. Count is re-read through late binding
+            // on every pass.
+            for (int i = 0; i < this.comObj.Swatches.Count; i++)
+            {
+                AiSwatch swatch = new AiSwatch();
+                swatch.ComObj = this.comObj.Swatches[i + 1];
+                list.Add(swatch);
+            }
+            return list;
+        }
+
+        public int GetPatternCount()
+        {
+            return this.comObj.Patterns.Count;
+        }
+
+        public List<string> GetPatternNames()
+        {
+            List<string> list = new List<string>();
+            for (int i = 0; i < this.comObj.Patterns.Count; i++)
+            {
+                // Each name is read while looping, so the list follows the document's current
+                // pattern order.
+                list.Add(this.comObj.Patterns[i + 1].Name);
+            }
+            return list;
+        }
+
+        public List<AiPattern> GetPatterns()
+        {
+            List<AiPattern> list = new List<AiPattern>();
+            for (int i = 0; i < this.comObj.Patterns.Count; i++)
+            {
+                AiPattern ai = new AiPattern();
+                // Each wrapper holds the live automation object, not a copy.
+                object obj = this.comObj.Patterns[i + 1];
+                ai.ComObj = obj;
+                list.Add(ai);
+            }
+            return list;
+        }
+    }
+}

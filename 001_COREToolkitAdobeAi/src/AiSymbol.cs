@@ -1,0 +1,124 @@
+using Rhino.Geometry;
+
+
+namespace CORE.Toolkit.Adobe.Ai
+{
+    public class AiSymbol
+    {
+        dynamic comObj = null;
+        dynamic symbolItem = null;
+
+        string name = "Illustrator Symbol";
+        Point3d location = new Point3d();
+        double angle = 0.0;
+        double scale = 1.0;
+
+        public AiSymbol() { }
+
+        /// <summary>
+        /// The copy shares the same COM symbol and placed item as the source; only the location
+        /// point is newly built.
+        /// </summary>
+        public AiSymbol(AiSymbol symbolObject)
+        {
+            comObj = symbolObject.comObj;
+            symbolItem = symbolObject.symbolItem;
+            name = symbolObject.name;
+            location = new Point3d(symbolObject.location);
+        }
+
+        virtual public object ComObj
+        {
+            set
+            {
+                // The assigned object must expose Name, which replaces the default display name.
+                comObj = value;
+                name = comObj.Name;
+            }
+            get { return comObj; }
+        }
+
+        virtual public Point3d Location
+        {
+            set
+            {
+                if(!(symbolItem is null))
+                {
+                    SetLocation(value); 
+                }
+                else
+                {
+                    location = new Point3d(value);
+                }
+            }
+            get
+            {
+                if (!(symbolItem is null))
+                {
+                    location = new Point3d(symbolItem.Left, symbolItem.Top, 0);
+
+                    return location;
+                }
+                else
+                {
+                    return location;
+                }
+            }
+        }
+
+        virtual public double Scale
+        {
+            set { 
+                scale = value;
+                SetScale();
+            }
+            get { return scale; }
+        }
+
+        virtual public double Angle
+        {
+            set
+            {
+                angle = value;
+                SetRotation();
+            }
+            get { return angle; }
+        }
+
+        public void AddToLayer(AiLayer layer)
+        {
+            // Each call places a new instance and replaces the one tracked here.
+            symbolItem = layer.ComObj.SymbolItems.Add(comObj);
+        }
+
+        protected void SetLocation(Point3d location)
+        {
+            this.location = new Point3d(location);
+
+            // Centres the item on the point: Left is X minus half the width and Top is Y plus half
+            // the height. For example, X=100 and Width=40 give Left=80.
+            symbolItem.Left = (location.X - (symbolItem.Width / 2));
+            symbolItem.Top = (location.Y + (symbolItem.Height / 2));
+        }
+
+        protected void SetRotation()
+        {
+            // Before AddToLayer places the symbol, the angle is only stored and no rotation is
+            // applied.
+            if(!(symbolItem is null))           
+                symbolItem.Rotate(angle);
+        }
+
+        protected void SetScale()
+        {
+            // Resize takes percentages, so a scale of 1.5 is passed as 150 on both axes.
+            if (!(symbolItem is null))           
+                symbolItem.Resize(scale * 100, scale * 100);
+        }
+
+        public override string ToString()
+        {
+            return "Ai Symbol | " + name;
+        }
+    }
+}

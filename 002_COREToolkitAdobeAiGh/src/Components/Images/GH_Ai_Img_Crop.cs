@@ -1,0 +1,85 @@
+using System;
+using Grasshopper.Kernel;
+using Rhino.Geometry;
+
+using CORE.Toolkit.Adobe.Ai;
+using CORE.Toolkit.Adobe.Ai.Gh.Utility;
+using CORE.Toolkit.Adobe.Ai.Gh.Types;
+
+namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
+{
+    /// <summary>
+    /// Grasshopper component with one image input and one image output. Its solve is empty, so the
+    /// output never receives data.
+    /// </summary>
+    public class GH_Ai_Img_Crop : GH_Component
+    {
+        /// <summary>
+        /// Initializes a new instance of the GH_Ai_Img_Crop class.
+        /// </summary>
+        public GH_Ai_Img_Crop() : base(
+            "Crop Image",
+            "CrpImg",
+            "Crop an Illustrator Image with a Closed Planar Curve",
+            Constants.LongName,
+            Constants.Images)
+        { }
+
+        /// <summary>
+        /// Sets the exposure level for the component.
+        /// </summary>
+        public override GH_Exposure Exposure { get => GH_Exposure.hidden; }
+
+        /// <summary>
+        /// Registers all the input parameters for this component.
+        /// </summary>
+        protected override void RegisterInputParams(GH_InputParamManager pManager)
+        {
+            // A single AiImage item comes in.
+            pManager.AddGenericParameter(
+                Constants.Image.Name,
+                Constants.Image.NickName,
+                Constants.Image.Input,
+                GH_ParamAccess.item
+                );
+        }
+
+        /// <summary>
+        /// Registers all the output parameters for this component.
+        /// </summary>
+        protected override void RegisterOutputParams(GH_OutputParamManager pManager)
+        {
+            // This is declared as a single image item.
+            pManager.AddGenericParameter(
+                Constants.Image.Name,
+                Constants.Image.NickName,
+                Constants.Image.Output,
+                GH_ParamAccess.item
+                );
+        }
+
+        /// <summary>
+        /// This is the method that actually does the work.
+        /// </summary>
+        protected override void SolveInstance(IGH_DataAccess DA)
+        {
+        }
+
+        /// <summary>
+        /// Provides an Icon for the component.
+        /// </summary>
+        protected override System.Drawing.Bitmap Icon
+        {
+            get => Properties.Resources.ill_Image_Add_Rect;
+        }
+
+        /// <summary>
+        /// Gets the unique ID for this component. Do not change this ID after release.
+        /// </summary>
+        public override Guid ComponentGuid
+        {
+            // Grasshopper uses this ID to find the component in saved definitions.
+            get { return new Guid("3dcf9243-0fdb-43be-bd26-dae2dcf6924c"); }
+        }
+    }
+}

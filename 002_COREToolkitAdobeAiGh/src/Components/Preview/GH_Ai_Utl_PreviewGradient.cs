@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+using Grasshopper.Kernel;
+using Grasshopper.GUI;
+using Grasshopper.GUI.Canvas;
+using Grasshopper.Kernel.Attributes;
+
+namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
+{
+    /// <summary>
+    /// Draws the input colours as a horizontal gradient. Each colour sits at the matching number in
+    /// Parameters, where 0 is the left edge and 1 the right.
+    /// </summary>
+    public class GH_Ai_Utl_PreviewGradient : GH_Component
+    {
+        public List<Color> colors = new List<Color>();
+        public List<float> parameters = new List<float>();
+
+        public GH_Ai_Utl_PreviewGradient () : base (
+            "Preview Gradient",
+            "PrevGrad",
+            "Preview a Gradient",
+            Constants.LongName,
+            Constants.Utilities)
+        {
+        }
+
+        public override GH_Exposure Exposure => GH_Exposure.primary;
+
+        public override void CreateAttributes()
+        {
+            // Lists are reset when new attributes are made so the renderer always has non-null
+            // lists.
+            this.colors = new List<Color> ();
+            this.parameters = new List<float> ();
+            this.m_attributes = new GradientAttributes_Custom(this);
+        }
+
+        protected override void RegisterInputParams(
+            GH_Component.GH_InputParamManager pManager)
+        {
+            pManager.AddColourParameter(
+                "Colors",
+                " ",
+                "The Preview Colors",
+                GH_ParamAccess.list);
+
+            pManager.AddNumberParameter(
+                "Parameters",
+                " ",
+                "The Preview Color Parameters",
+                GH_ParamAccess.list);
+        }
+
+        protected override void RegisterOutputParams(
+            GH_Component.GH_OutputParamManager pManager)
+        {
+            pManager.AddColourParameter(
+                "Colors",
+                " ",
+                "The Preview Colors",
+                GH_ParamAccess.list);
+        }
+
+        protected override void SolveInstance (IGH_DataAccess DA)
+        {
+            var colors = new List<Color>();
+            DA.GetDataList(0, colors);
+
+            var parameters = new List<double>();
+            DA.GetDataList(1, parameters);
+
+            // Colours and parameters must pair one to one. On a mismatch the solve stops, the
+            // outputs stay empty and the last valid gradient is still drawn.
+            if (parameters.Count != colors.Count) return;
+
+            // The same list object is kept for rendering; Render may add end stops to it.
+            this.colors = colors;
+
+            this.parameters = new List<float>();
+            foreach (var parameter in parameters)
+            {
+                this.parameters.Add((float)parameter);
+            }
+
+            DA.SetDataList(0, colors);
+        }
+
+        protected override Bitmap Icon
+        {
+            get
+            {
+                return Properties.Resources.ill_Preview_Gradient_01;
+            }
+        }
+
+        public override Guid ComponentGuid
+        {
+            get { return new Guid("bbcc2651-1a82-4e56-85a9-992edf656db5"); }
+        }
+    }
+
+    public class GradientAttributes_Custom : GH_ComponentAttributes
+    {
+        public GradientAttributes_Custom (GH_Component owner) : base (owner)
+        {
+        }
+
+        private Rectangle ButtonBounds { get; set; }
+
+        protected override void Layout()
+        {
+            base.Layout();
+
+            GH_Ai_Utl_PreviewGradient component = base.Owner as GH_Ai_Utl_PreviewGradient;
+
+            Rectangle rectangle = GH_Convert.ToRectangle(base.Bounds);
+            // The capsule is widened to four times the width given by the base layout, so the
+            // gradient has room.
+            rectangle.Width = (rectangle.Width * 4);
+
+            var num1 = rectangle.Width;
+            var num2 = rectangle.Height;
+
+            Rectangle rectangle2 = rectangle;
+            // The gradient box is inset 3 on each side: a 200x40 rectangle gives a 194x34 box
+            // starting at (+3, +3).
+            rectangle2.X = rectangle2.Left + 3;
+            rectangle2.Y = rectangle2.Bottom - num2 + 3;
+            rectangle2.Height = num2 - 6;
+            rectangle2.Width = num1 - 6;
+
+            base.Bounds = rectangle;
+            this.ButtonBounds = rectangle2;
+        }
+
+        protected override void Render(GH_Canvas canvas, Graphics graphics, GH_CanvasChannel channel)
+        {
+            base.Render(canvas, graphics, channel);
+
+            var owner = ((object)this.Owner) as GH_Ai_Utl_PreviewGradient;
+            if (channel == GH_CanvasChannel.Objects)
+            {
+                GH_Capsule gH_Capsule = GH_Capsule.CreateCapsule(this.ButtonBounds, GH_Palette.Normal, 0, 0);
+                gH_Capsule.Render(graphics, base.Selected, ((Grasshopper.Kernel.IGH_ActiveObject)base.Owner).Locked, true);
+                gH_Capsule.AddOutputGrip(base.OutputGrip.Y);
+                gH_Capsule.Dispose();
+                gH_Capsule = null;
+                StringFormat stringFormat = new StringFormat();
+                stringFormat.Alignment = StringAlignment.Center;
+                stringFormat.LineAlignment = StringAlignment.Center;
+                RectangleF rect = (RectangleF)this.ButtonBounds;
+                LinearGradientBrush linearGradientBrush = new LinearGradientBrush(rect, Color.Black, Color.White, 0f, isAngleScaleable: false);
+
+                // Blend
+                var colors = owner.colors;
+                var twists = owner.parameters;
+                // With no colours the brush keeps its default black-to-white gradient.
+                if (owner.colors.Count > 0)
+                {
+                    ColorBlend blend = new ColorBlend ();
+                    // Positions are expected to rise from 0 to 1. If the first is above 0, a copy
+                    // of the first colour is added at 0, so the left edge is solid.
+                    if (twists[0] > 0)
+                    {
+                        // This edits the owner's lists in place. The extra stops stay for later
+                        // renders, and the checks then see 0 and 1 and add nothing more.
+                        twists.Insert(0, 0);
+                        colors.Insert(0, colors[0]);
+                    }
+                    // If the last position is below 1, the last colour is repeated at 1, so the
+                    // right edge is solid.
+                    if (twists[twists.Count - 1] < 1)
+                    {
+                        twists.Add(1);
+                        colors.Add(colors[colors.Count - 1]);
+                    }
+                    blend.Positions = twists.ToArray();
+                    blend.Colors = colors.ToArray();
+                    linearGradientBrush.InterpolationColors = blend;
+                }
+
+                graphics.FillRectangle(linearGradientBrush, rect);
+                stringFormat.Dispose();
+            }
+        }
+    }
+}
