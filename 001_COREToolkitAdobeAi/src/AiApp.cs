@@ -13,10 +13,9 @@ namespace CORE.Toolkit.Adobe.Ai
     string Illustrator = "Illustrator.Application";
     public AiApp()
     {
-      // If the ProgID is not registered, GetTypeFromProgID returns null and CreateInstance throws,
-      // so construction fails rather than leaving comObj null.
-      Type Illustrator_Type = Type.GetTypeFromProgID(Illustrator);
-      this.comObj = Activator.CreateInstance(Illustrator_Type);
+      // If the ProgID is not registered, CreateObject throws, so construction fails rather than
+      // leaving comObj null.
+      this.comObj = Microsoft.VisualBasic.Interaction.CreateObject(Illustrator);
     }
 
     public virtual dynamic ComObj

@@ -1,4 +1,3 @@
-using Illustrator;
 using Rhino.Geometry;
 
 namespace CORE.Toolkit.Adobe.Ai

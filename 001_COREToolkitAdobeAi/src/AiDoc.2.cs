@@ -41,8 +41,7 @@ namespace CORE.Toolkit.Adobe.Ai
             // alpha turns the matte on and uses only the RGB part.
             var isMatte = matte.A != 0;
 
-            Type typeExpOptPNG = Type.GetTypeFromProgID("Illustrator.ExportOptionsPNG24");
-            dynamic exportPNG = Activator.CreateInstance(typeExpOptPNG);
+            dynamic exportPNG = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.ExportOptionsPNG24");
             exportPNG.AntiAliasing = true;
             exportPNG.ArtBoardClipping = clip;
             // Transparency and matte exclude each other here: a visible matte colour fills the
@@ -65,8 +64,7 @@ namespace CORE.Toolkit.Adobe.Ai
             if (quality < 0) quality = 0;
             if(quality > 100) quality = 100;
 
-            Type typeExpOptJPEG = Type.GetTypeFromProgID("Illustrator.ExportOptionsJPEG");
-            dynamic exportJPEG = Activator.CreateInstance(typeExpOptJPEG);
+            dynamic exportJPEG = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.ExportOptionsJPEG");
             exportJPEG.AntiAliasing = true;
             exportJPEG.ArtBoardClipping = clip;
             exportJPEG.Matte = isMatte;
@@ -87,8 +85,7 @@ namespace CORE.Toolkit.Adobe.Ai
             if (resolution < 72) resolution = 72;
             if (resolution > 2400) resolution = 2400;
 
-            Type typeExpOptTiff = Type.GetTypeFromProgID("Illustrator.ExportOptionsTIFF");
-            dynamic exportTiff = Activator.CreateInstance(typeExpOptTiff);
+            dynamic exportTiff = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.ExportOptionsTIFF");
             exportTiff.AntiAliasing = Illustrator.AntiAliasingMethod.ArtOptimized;
             exportTiff.Resolution = resolution;
             exportTiff.SaveMultipleArtboards = saveMultipleArtboards;
@@ -110,8 +107,7 @@ namespace CORE.Toolkit.Adobe.Ai
             if (colorCount < 2) colorCount = 2;
             if (colorCount > 256) colorCount = 256;
 
-            Type typeExpOptGif = Type.GetTypeFromProgID("Illustrator.ExportOptionsGIF");
-            dynamic exportGif = Activator.CreateInstance(typeExpOptGif);
+            dynamic exportGif = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.ExportOptionsGIF");
             exportGif.AntiAliasing = true;
             exportGif.Matte = isMatte;
             if(isMatte)

@@ -1,4 +1,4 @@
-using Illustrator;
+using static CORE.Toolkit.Adobe.Ai.Illustrator;
 using System;
 
 namespace CORE.Toolkit.Adobe.Ai
@@ -10,9 +10,8 @@ namespace CORE.Toolkit.Adobe.Ai
             var filePath = FullFilePath(path, name);
             // The options object is created by ProgID and bound dynamically, so property names are
             // resolved only at run time.
-            Type t = Type.GetTypeFromProgID("Illustrator.ExportOptionsAutoCAD");
-            dynamic ac = Activator.CreateInstance(t);
-            ac.ConvertTextToOutlines = true;
+            dynamic ac = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.ExportOptionsAutoCAD");
+            ac.ConvertTextToOutlines = outline;
             ac.ExportFileFormat = AutoCADExportFileFormat.DXF;
             ac.ExportOption = AutoCADExportOption.MaximumEditability;
             ac.RasterFormat = AutoCADRasterFormat.RasterPNG;
@@ -28,8 +27,7 @@ namespace CORE.Toolkit.Adobe.Ai
             if (precision<1)  precision = 1;
             if (precision >7)  precision = 7;
 
-            Type t = Type.GetTypeFromProgID("Illustrator.ExportOptionsSVG");
-            dynamic svg = Activator.CreateInstance(t);
+            dynamic svg = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.ExportOptionsSVG");
             svg.CoordinatePrecision = precision;
             svg.EmbedRasterImages = embedRaster;
             svg.SaveMultipleArtboards = saveMultipleArtboards;

@@ -66,8 +66,7 @@ namespace CORE.Toolkit.Adobe.Ai
                 if(comObj == null)
                 {
                     // create new Ai Document
-                    Type type = Type.GetTypeFromProgID("Illustrator.DocumentPreset");
-                    dynamic docPreset = Activator.CreateInstance(type);
+                    dynamic docPreset = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.DocumentPreset");
 
                     docPreset.DocumentTitle = name;
                     docPreset.DocumentColorSpace = 1;         // color space: RGB = 1
@@ -93,7 +92,7 @@ namespace CORE.Toolkit.Adobe.Ai
         #region properties
 
         // get/set a document's Ai object
-        public virtual object ComObj
+        public virtual dynamic ComObj
         {
             get
             {
@@ -178,8 +177,7 @@ namespace CORE.Toolkit.Adobe.Ai
             else if (extension == FileExtensions.eps)
             {
                 // create options
-                Type optionType = Type.GetTypeFromProgID("Illustrator.EPSSaveOptions");
-                dynamic epsOptions = Activator.CreateInstance(optionType);
+                dynamic epsOptions = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.EPSSaveOptions");
 
                 epsOptions.EmbedAllFonts = true;
                 epsOptions.EmbedLinkedFiles = true;
@@ -190,8 +188,7 @@ namespace CORE.Toolkit.Adobe.Ai
             else if (extension == FileExtensions.pdf)
             {
                 // create options
-                Type optionType = Type.GetTypeFromProgID("Illustrator.PDFSaveOptions");
-                dynamic pdfOptions = Activator.CreateInstance(optionType);
+                dynamic pdfOptions = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.PDFSaveOptions");
 
                 // save
                 comObj.SaveAs(file, pdfOptions);

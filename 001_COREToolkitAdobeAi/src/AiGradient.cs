@@ -102,8 +102,7 @@ namespace CORE.Toolkit.Adobe.Ai
         {
             // Each call builds a new GradientColor that wraps this gradient, and it is then
             // assigned as the fill.
-            Type type = Type.GetTypeFromProgID("Illustrator.GradientColor");
-            dynamic gradientColor = Activator.CreateInstance(type);
+            dynamic gradientColor = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.GradientColor");
             gradientColor.Gradient = comObj;
 
             switch(path.PathType)

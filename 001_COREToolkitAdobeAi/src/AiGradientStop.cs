@@ -28,7 +28,7 @@ namespace CORE.Toolkit.Adobe.Ai
         {
             // The colour is read from Illustrator on every get and nothing is cached, so it is
             // always current.
-            get => this.comObj.Color.ToDrawingColor();
+            get => Illustrator.RGBToDrawingColor(this.comObj.Color);
             set => this.comObj.Color = ToIllustrator.ToIllRGB(value);
         }
 

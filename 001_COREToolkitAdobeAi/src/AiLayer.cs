@@ -107,7 +107,7 @@ namespace CORE.Toolkit.Adobe.Ai
             get { return Illustrator.GetAiGradientColor(comObj.Color, comObj.Opacity); }
             // The setter splits the colour back into an RGB colour and a separate opacity, writing
             // both properties.
-            set { comObj.Color = ToIllustrator.ToIllRGB(value); comObj.Opacity = ToIllOpacity(value); }
+            set { comObj.Color = ToIllustrator.ToIllRGB(value); comObj.Opacity = value.ToIllOpacity(); }
         }
         /// <summary>
         /// The cast relies on the enum order matching the application's blending mode numbering,

@@ -51,7 +51,7 @@ namespace CORE.Toolkit.Adobe.Ai
         // -------------------------------------------------------------
         // Properties
         // -------------------------------------------------------------
-        public virtual object ComObj
+        public virtual dynamic ComObj
         {
             get
             {

@@ -58,7 +58,7 @@ namespace CORE.Toolkit.Adobe.Ai
                 {
                     // Only the first sub-path is read, so the compound is treated as uniformly
                     // styled; alpha comes from the compound's opacity.
-                    strokeColor = comObj.PathItems[0].StrokeColor.ToDrawingColor(comObj.Opacity);
+                    strokeColor = Illustrator.RGBToDrawingColor(comObj.PathItems[0].StrokeColor, comObj.Opacity);
                 }
                 return strokeColor;
             }
@@ -76,7 +76,7 @@ namespace CORE.Toolkit.Adobe.Ai
             {
                 if (comObj != null)
                 {
-                    fillColor = comObj.PathItems[0].FillColor.ToDrawingColor(comObj.Opacity);
+                    fillColor = Illustrator.RGBToDrawingColor(comObj.PathItems[0].FillColor, comObj.Opacity);
                 }
                 return fillColor;
             }

@@ -66,7 +66,7 @@ namespace CORE.Toolkit.Adobe.Ai
         {
             get
             {
-                if (comObj != null) strokeColor = comObj.StrokeColor.ToDrawingColor(comObj.Opacity);
+                if (comObj != null) strokeColor = Illustrator.RGBToDrawingColor(comObj.StrokeColor, comObj.Opacity);
                 return strokeColor;
             }
             set
@@ -86,7 +86,7 @@ namespace CORE.Toolkit.Adobe.Ai
         {
             get
             {
-                if (comObj != null) fillColor = comObj.FillColor.ToDrawingColor(comObj.Opacity);
+                if (comObj != null) fillColor = Illustrator.RGBToDrawingColor(comObj.FillColor, comObj.Opacity);
                 return fillColor;
             }
             set

@@ -38,6 +38,9 @@ namespace CORE.Toolkit.Adobe.Ai
                 Opacity = opacity;
             }
         }
+        public override void SetPath(AiLayer layer)
+        {
+        }
         public override string ToString()
         {
             return "Ai Path Empty | " + name;

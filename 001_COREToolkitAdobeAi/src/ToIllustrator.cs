@@ -3,7 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using Rhino.Geometry;
 using Rhino;
-using Illustrator;
+using static CORE.Toolkit.Adobe.Ai.Illustrator;
 using System.Drawing;
 
 namespace CORE.Toolkit.Adobe.Ai
@@ -12,8 +12,7 @@ namespace CORE.Toolkit.Adobe.Ai
     {
         public static dynamic ToIllRGB(this Color input)
         {
-            Type rgb_def = Type.GetTypeFromProgID("Illustrator.RGBColor");
-            dynamic rgb = Activator.CreateInstance(rgb_def);
+            dynamic rgb = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.RGBColor");
             rgb.Red = input.R;
             rgb.Green = input.G;
             rgb.Blue = input.B;
@@ -21,9 +20,7 @@ namespace CORE.Toolkit.Adobe.Ai
         }
         public static string GetIllColorSpace(int input)
         {
-            Type ref_rgb_def = Type.GetTypeFromProgID("Illustrator.DocumentColorSpace.RGB");
-            dynamic ref_rgb = Activator.CreateInstance(ref_rgb_def);
-            return ref_rgb[input].ToString();
+            return ((Illustrator.DocumentColorSpace)input).ToString();
         }
         public static double ToIllOpacity(this Color input)
         {

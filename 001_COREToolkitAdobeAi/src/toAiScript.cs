@@ -1,4 +1,3 @@
-using CORE.Toolkit.Adobe.Ai.Data;
 using Rhino.Geometry;
 using System;
 using System.Collections.Generic;
