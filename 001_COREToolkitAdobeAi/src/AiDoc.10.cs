@@ -47,7 +47,7 @@ namespace CORE.Toolkit.Adobe.Ai
             {
                 string type = obj.Typename;
 
-                if(type != null)
+                if(type == "RasterItem")
                 {
                     AiImage img = new AiImage(obj);
 

@@ -119,6 +119,7 @@ namespace CORE.Toolkit.Adobe.Ai
 
                 case AiPath.PathTypes.Compound:
                     AiPathCompound curvPath = (AiPathCompound)path;
+                    foreach (dynamic sub in curvPath.ComObj.PathItems) sub.FillColor = gradientColor;
                     break;
             }
         }

@@ -137,11 +137,7 @@ namespace CORE.Toolkit.Adobe.Ai
         /// </summary>
         public void ClearSymbols()
         {
-            // Compound paths and groups are removed here as well, so this also empties what
-            // ClearCompoundPaths and ClearGroups target.
             comObj.SymbolItems.RemoveAll();
-            comObj.CompoundPathItems.RemoveAll();
-            comObj.GroupItems.RemoveAll();
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace CORE.Toolkit.Adobe.Ai
                 {
                     // Only the first sub-path is read, so the compound is treated as uniformly
                     // styled; alpha comes from the compound's opacity.
-                    strokeColor = Illustrator.RGBToDrawingColor(comObj.PathItems[0].StrokeColor, comObj.Opacity);
+                    strokeColor = Illustrator.RGBToDrawingColor(comObj.PathItems[1].StrokeColor, comObj.Opacity);
                 }
                 return strokeColor;
             }
@@ -76,7 +76,7 @@ namespace CORE.Toolkit.Adobe.Ai
             {
                 if (comObj != null)
                 {
-                    fillColor = Illustrator.RGBToDrawingColor(comObj.PathItems[0].FillColor, comObj.Opacity);
+                    fillColor = Illustrator.RGBToDrawingColor(comObj.PathItems[1].FillColor, comObj.Opacity);
                 }
                 return fillColor;
             }
@@ -93,7 +93,7 @@ namespace CORE.Toolkit.Adobe.Ai
             get
             {
                 if (comObj != null)
-                    strokeWidth = comObj.PathItems[0].StrokeWidth;
+                    strokeWidth = comObj.PathItems[1].StrokeWidth;
                 return strokeWidth;
             }
             set
@@ -127,7 +127,7 @@ namespace CORE.Toolkit.Adobe.Ai
             get
             {
                 if (comObj != null)
-                    strokePattern = GetStrokePattern(comObj.PathItems[0]);
+                    strokePattern = GetStrokePattern(comObj.PathItems[1]);
                 return strokePattern;
             }
             set

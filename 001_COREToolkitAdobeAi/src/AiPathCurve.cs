@@ -194,9 +194,8 @@ namespace CORE.Toolkit.Adobe.Ai
         {
             List<double> numbers = new List<double>();
 
-            // StrokeDashes comes back as an untyped array; this cast throws if it holds anything
-            // other than doubles.
-            foreach (double nums in (double[])comObj.StrokeDashes)
+            // StrokeDashes comes back as an untyped object array of doubles.
+            foreach (object nums in (object[])comObj.StrokeDashes)
             {
                 object number = nums;
                 numbers.Add((double)number);

@@ -29,17 +29,22 @@ namespace CORE.Toolkit.Adobe.Ai {
     }
 
     public void ApplyToPath(AiPath path) {
+      dynamic patternColor = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.PatternColor");
+      patternColor.Pattern = comObj;
       switch (path.PathType) {
         case AiPath.PathTypes.Point: {
           AiPathPoint p = (AiPathPoint)path;
+          p.ComObj.FillColor = patternColor;
           break;
         }
         case AiPath.PathTypes.Curve: {
           AiPathCurve p = (AiPathCurve)path;
+          p.ComObj.FillColor = patternColor;
           break;
         }
         case AiPath.PathTypes.Compound: {
           AiPathCompound p = (AiPathCompound)path;
+          foreach (dynamic sub in p.ComObj.PathItems) sub.FillColor = patternColor;
           break;
         }
       }

@@ -62,6 +62,7 @@ namespace CORE.Toolkit.Adobe.Ai {
         }
         case AiPath.PathTypes.Compound: {
           AiPathCompound p = (AiPathCompound)path;
+          foreach (dynamic sub in p.ComObj.PathItems) sub.FillColor = comObj.Color;
           break;
         }
       }

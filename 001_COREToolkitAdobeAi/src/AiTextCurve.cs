@@ -9,12 +9,8 @@ namespace CORE.Toolkit.Adobe.Ai
     {
         private Curve geometry = null;
 
-        /// <summary>
-        /// This constructor passes TextTypes.Point, while the other constructors pass
-        /// TextTypes.Curve.
-        /// </summary>
         public AiTextCurve()
-            : base(TextTypes.Point) { }
+            : base(TextTypes.Curve) { }
 
         /// <summary>
         /// Copies contents explicitly and shares the same Illustrator object, so calling SetText on

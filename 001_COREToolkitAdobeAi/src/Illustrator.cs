@@ -75,12 +75,9 @@ namespace CORE.Toolkit.Adobe.Ai
 
         public enum SaveOptions
         {
-            DoNotSaveChanges = 1,
-            SaveChanges,
-            /// <summary>
-            /// SaveChanges takes the value 2 implicitly, the same as PromptToSaveChanges.
-            /// </summary>
-            PromptToSaveChanges = 2
+            SaveChanges = 1,
+            DoNotSaveChanges = 2,
+            PromptToSaveChanges = 3
         }
 
         public static System.Drawing.Color GetAiRGBColor(dynamic color, double opacity = 100)
