@@ -228,6 +228,22 @@ namespace CORE.Toolkit.Adobe.Ai
         }
 
         /// <summary>
+        /// Crops the placed image with a closed planar curve: the image and a path made from the
+        /// curve go into a clipping group on the image's layer, the path on top as the clip.
+        /// </summary>
+        /// <param name="curve">Closed planar curve</param>
+        public void Crop(Curve curve)
+        {
+            AiLayer layer = new AiLayer { ComObj = comObj.Layer };
+            dynamic clip = layer.AddPath(curve);
+            dynamic group = layer.ComObj.GroupItems.Add();
+            // Element placement 2 puts the image at the end of the group, 1 puts the path first.
+            comObj.Move(group, 2);
+            clip.Move(group, 1);
+            group.Clipped = true;
+        }
+
+        /// <summary>
         /// Apply an affine transformation
         /// </summary>
         /// <param name="x">Point x coordinate</param>

@@ -96,7 +96,8 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
                 script = ToAiScript.AddPaths(layer, allpaths);
 
                 //Get the paths from the document so we can return them.
-                var pathAdd = layer.GetPaths();
+                // GetPaths lists the compound paths after the plain ones, so they are left out here.
+                var pathAdd = layer.GetPaths().FindAll(p => p.PathType != AiPath.PathTypes.Compound);
                 var compAdd = layer.GetCompoundPaths();
                 // Keeps only the last pathCount entries, which relies on new paths coming at the
                 // end of the list. For example, 10 paths on the layer and 3 added removes the

@@ -124,10 +124,9 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
             // repeats that value for every image.
             if (!DA.GetDataList(3, scales)) { scales.Add(1.0); }
 
-            // n is the longer of the path and plane counts. The scale count does not affect n, so
-            // extra scales are ignored.
+            // n is the longest of the path, plane and scale counts.
             int n = Math.Max(paths.Count, planes.Count);
-            n = Math.Max(n, planes.Count);
+            n = Math.Max(n, scales.Count);
 
             // Shorter lists are padded by repeating their last item. For example, 3 paths and 1
             // plane give n = 3, and the single plane is used three times.

@@ -19,9 +19,9 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
         /// Initializes a new instance of the GH_Ai_Img_Clear class.
         /// </summary>
         public GH_Ai_Img_Clear() : base(
-            "Clear Paths",
-            "ClrPath",
-            "Clear the Illustrator Paths on an Illustrator Layer",
+            "Clear Images",
+            "ClrImg",
+            "Clear the Illustrator Images on an Illustrator Layer",
             Constants.LongName,
             Constants.Images)
         { }

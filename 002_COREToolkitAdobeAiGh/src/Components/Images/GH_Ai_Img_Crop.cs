@@ -9,8 +9,7 @@ using CORE.Toolkit.Adobe.Ai.Gh.Types;
 namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
 {
     /// <summary>
-    /// Grasshopper component with one image input and one image output. Its solve is empty, so the
-    /// output never receives data.
+    /// Grasshopper component that crops an image with a closed planar curve and passes the image on.
     /// </summary>
     public class GH_Ai_Img_Crop : GH_Component
     {
@@ -42,6 +41,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
                 Constants.Image.Input,
                 GH_ParamAccess.item
                 );
+            pManager.AddCurveParameter("Curve", "C", "A closed and planar curve", GH_ParamAccess.item);
         }
 
         /// <summary>
@@ -63,6 +63,13 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
         /// </summary>
         protected override void SolveInstance(IGH_DataAccess DA)
         {
+            AiImage image = null;
+            if (!DA.GetData(0, ref image)) { return; }
+            Curve curve = null;
+            if (!DA.GetData(1, ref curve)) { return; }
+
+            image.Crop(curve);
+            DA.SetData(0, image);
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
             pManager.AddGenericParameter(Constants.Document.Name, Constants.Document.NickName, Constants.Document.Input, GH_ParamAccess.item);
             // Registered with a default of false, so with nothing connected the output list stays
             // empty.
-            pManager.AddBooleanParameter("Activate", "_A", "If true, the selected Illustrator Text Objects will be returned", GH_ParamAccess.item, false);
+            pManager.AddBooleanParameter("Activate", "_A", "If true, the selected Illustrator Images will be returned", GH_ParamAccess.item, false);
         }
 
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)
@@ -49,10 +49,10 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
             DA.GetData(1, ref run);
 
             // define output params
-            List<AiText> outTxts = new List<AiText>();
+            List<AiImage> outTxts = new List<AiImage>();
 
             // run component function 
-            if (run) outTxts = inDoc.GetSelectedTexts();
+            if (run) outTxts = inDoc.GetSelectedImages();
 
             // When run is false this sets an empty list, so an earlier result does not linger on
             // the output.

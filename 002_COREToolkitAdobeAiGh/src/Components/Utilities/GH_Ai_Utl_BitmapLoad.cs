@@ -19,7 +19,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Utilities
         /// Initializes a new instance of the GH_Ai_Utl_BitmapLoad class.
         /// </summary>
         public GH_Ai_Utl_BitmapLoad() : base(
-            "Save Image",
+            "Open Image",
             "BmpOpen",
             "Open a Bitmap Image from a File Path",
             Constants.LongName,

@@ -19,8 +19,8 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Utilities
         /// Initializes a new instance of the GH_Ai_Utl_BitmapSave class.
         /// </summary>
         public GH_Ai_Utl_BitmapSave() : base(
-            "Open Image",
-            "BmpOpen",
+            "Save Image",
+            "BmpSave",
             "Save a Bitmap to an Image File",
             Constants.LongName,
             Constants.Utilities)
