@@ -18,19 +18,19 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
         {
             switch (path.PathType)
             {
-                case AiPath.PathTypes.EMPTY:
+                case AiPath.PathTypes.None:
                     path = new AiPathEmpty((AiPathEmpty)path);
                     break;
 
-                case AiPath.PathTypes.POINT:
+                case AiPath.PathTypes.Point:
                     path = new AiPathPoint((AiPathPoint)path);
                     break;
 
-                case AiPath.PathTypes.CURVE:
+                case AiPath.PathTypes.Curve:
                     path = new AiPathCurve((AiPathCurve)path);
                     break;
 
-                case AiPath.PathTypes.COMPOUND:
+                case AiPath.PathTypes.Compound:
                     path = new AiPathCompound((AiPathCompound)path);
                     break;
             }
@@ -127,19 +127,19 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
         {
             switch (text.TextType)
             {
-                case AiText.TextTypes.EMPTY:
+                case AiText.TextTypes.None:
                     text = new AiTextEmpty((AiTextEmpty)text);
                     break;
 
-                case AiText.TextTypes.POINT:
+                case AiText.TextTypes.Point:
                     text = new AiTextPoint((AiTextPoint)text);
                     break;
 
-                case AiText.TextTypes.CURVE:
+                case AiText.TextTypes.Curve:
                     text = new AiTextCurve((AiTextCurve)text);
                     break;
 
-                case AiText.TextTypes.AREA:
+                case AiText.TextTypes.Box:
                     text = new AiTextArea((AiTextArea)text);
                     break;
             }

@@ -59,7 +59,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
                     DA.SetData(0, comp.Geometry);
                     break;
                 // A path of unknown type outputs null, which leaves the Geometry output empty.
-                case AiPath.PathTypes.Unknown:
+                case AiPath.PathTypes.None:
                     AiPathEmpty emp = (AiPathEmpty)path;
                     DA.SetData(0, null);
                     break;

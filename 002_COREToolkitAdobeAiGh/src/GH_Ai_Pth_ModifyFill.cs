@@ -68,7 +68,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
                     if (activate) { cp.FillColor = color; }
                     DA.SetData(0, cp);
                     break;
-                case AiPath.PathTypes.Unknown:
+                case AiPath.PathTypes.None:
                     AiPathEmpty e = (AiPathEmpty)path;
                     if (activate) { e.FillColor = color; }
                     DA.SetData(0, e);

@@ -80,7 +80,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
                     if (opResult) { cp.Opacity = opacity; }
                     DA.SetData(0, cp);
                     break;
-                case AiPath.PathTypes.Unknown:
+                case AiPath.PathTypes.None:
                     AiPathEmpty e = (AiPathEmpty)path;
                     if (nameResult) { e.Name = name; }
                     if (opResult) { e.Opacity = opacity; }

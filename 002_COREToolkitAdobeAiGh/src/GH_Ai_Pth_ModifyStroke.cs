@@ -51,18 +51,18 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             switch (path.PathType)
             {
                 // Points carry no stroke, so they pass through without changes.
-                case AiPath.PathTypes.POINT:
+                case AiPath.PathTypes.Point:
                     AiPathPoint _point = (AiPathPoint)path;
                     DA.SetData(0, _point);
                     break;
-                case AiPath.PathTypes.CURVE:
+                case AiPath.PathTypes.Curve:
                     AiPathCurve _curve = (AiPathCurve)path;
                     if (setStroke) _curve.StrokeColor = strokeColor;
                     if (setWidth) _curve.Width = width;
                     if (setPattern) _curve.Pattern = pattern;
                     DA.SetData(0, _curve);
                     break;
-                case AiPath.PathTypes.COMPOUND:
+                case AiPath.PathTypes.Compound:
                     AiPathCompound _compound = (AiPathCompound)path;
                     if (setStroke) _compound.StrokeColor = strokeColor;
                     if (setWidth) _compound.Width = width;
@@ -71,7 +71,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
                     break;
                 // Empty paths still take stroke settings, so they keep them if they later receive
                 // geometry.
-                case AiPath.PathTypes.EMPTY:
+                case AiPath.PathTypes.None:
                     AiPathEmpty _empty = (AiPathEmpty)path;
                     if (setStroke) _empty.StrokeColor = strokeColor;
                     if (setWidth) _empty.Width = width;

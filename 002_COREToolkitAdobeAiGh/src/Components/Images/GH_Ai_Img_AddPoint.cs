@@ -6,9 +6,6 @@ using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 
 using CORE.Toolkit.Adobe.Ai;
-using CORE.Toolkit.Adobe.Ai.Gh.Types;
-using CORE.Toolkit.Adobe.Ai.Gh.Utility;
-using CORE.Toolkit.Adobe.Ai.Gh.Parameters;
 
 namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
 {

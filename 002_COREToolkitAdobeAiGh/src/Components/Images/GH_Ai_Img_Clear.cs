@@ -5,7 +5,6 @@ using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 
 using CORE.Toolkit.Adobe.Ai;
-using CORE.Toolkit.Adobe.Ai.Gh.Types;
 
 namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
 {

@@ -3,8 +3,6 @@ using Grasshopper.Kernel;
 using Rhino.Geometry;
 
 using CORE.Toolkit.Adobe.Ai;
-using CORE.Toolkit.Adobe.Ai.Gh.Utility;
-using CORE.Toolkit.Adobe.Ai.Gh.Types;
 
 namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
 {

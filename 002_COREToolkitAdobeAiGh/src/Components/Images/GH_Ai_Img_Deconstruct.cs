@@ -4,7 +4,6 @@ using Grasshopper.Kernel;
 using Rhino.Geometry;
 
 using CORE.Toolkit.Adobe.Ai;
-using CORE.Toolkit.Adobe.Ai.Gh.Types;
 
 namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
 {

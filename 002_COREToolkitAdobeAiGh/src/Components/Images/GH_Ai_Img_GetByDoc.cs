@@ -6,8 +6,6 @@ using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 
 using CORE.Toolkit.Adobe.Ai;
-using CORE.Toolkit.Adobe.Ai.Gh.Types;
-using CORE.Toolkit.Adobe.Ai.Gh.Utility;
 
 namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
 {

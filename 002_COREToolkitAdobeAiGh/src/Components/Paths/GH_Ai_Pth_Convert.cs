@@ -5,8 +5,6 @@ using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 
 using CORE.Toolkit.Adobe.Ai;
-using CORE.Toolkit.Adobe.Ai.Gh.Types;
-using CORE.Toolkit.Adobe.Ai.Gh.Utility;
 using CORE.Toolkit.Adobe.Ai.Gh.Properties;
 
 namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Paths

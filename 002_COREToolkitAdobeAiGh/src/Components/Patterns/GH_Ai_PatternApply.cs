@@ -3,7 +3,6 @@ using Grasshopper.Kernel;
 using Rhino.Geometry;
 
 using CORE.Toolkit.Adobe.Ai;
-using CORE.Toolkit.Adobe.Ai.Gh.Parameters;
 
 namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Patterns
 {

@@ -70,7 +70,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
                 this.Bounds = new RectangleF(this.Pivot, this.Bounds.Size);
             }
 
-            protected override void Render(GH_Canvas canvas, Graphics graphics, GH_CanvasChannel channel)
+            protected override void Render(GH_Canvas canvas, System.Drawing.Graphics graphics, GH_CanvasChannel channel)
             {
                 var docObject = Owner as GH_Ai_Utl_PreviewColor;
 

@@ -137,7 +137,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
             this.ButtonBounds = rectangle2;
         }
 
-        protected override void Render(GH_Canvas canvas, Graphics graphics, GH_CanvasChannel channel)
+        protected override void Render(GH_Canvas canvas, System.Drawing.Graphics graphics, GH_CanvasChannel channel)
         {
             base.Render(canvas, graphics, channel);
 

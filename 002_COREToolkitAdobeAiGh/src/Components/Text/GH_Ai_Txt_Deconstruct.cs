@@ -41,20 +41,20 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
             // type. Empty text matches no case and leaves the Geometry output unset.
             switch (text.TextType)
             {
-                case AiText.TextTypes.point:
+                case AiText.TextTypes.Point:
                     {
                         AiTextPoint textP = (AiTextPoint)text;
                         // Point text gives its origin, not a curve.
                         DA.SetData(1, textP.Origin);
                         break;
                     }
-                case AiText.TextTypes.curve:
+                case AiText.TextTypes.Curve:
                     {
                         AiTextCurve textC = (AiTextCurve)text;
                         DA.SetData(1, textC.Curve);
                         break;
                     }
-                case AiText.TextTypes.area:
+                case AiText.TextTypes.Box:
                     {
                         AiTextArea textR = (AiTextArea)text;
                         DA.SetData(1, textR.Curve);

@@ -52,7 +52,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
 
             switch (text.TextType)
             {
-                case AiText.TextTypes.point:
+                case AiText.TextTypes.Point:
                     {
                         AiTextPoint tp = (AiTextPoint)text;
                         if (gotContents) tp.Contents = contents;
@@ -61,7 +61,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
                         DA.SetData(0, tp);
                         break;
                     }
-                case AiText.TextTypes.curve:
+                case AiText.TextTypes.Curve:
                     {
                         AiTextCurve tc = (AiTextCurve)text;
                         if (gotContents) tc.Contents = contents;
@@ -70,7 +70,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
                         DA.SetData(0, tc);
                         break;
                     }
-                case AiText.TextTypes.area:
+                case AiText.TextTypes.Box:
                     {
                         AiTextArea ta = (AiTextArea)text;
                         if (gotContents) ta.Contents = contents;
@@ -79,7 +79,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
                         DA.SetData(0, ta);
                         break;
                     }
-                case AiText.TextTypes.empty:
+                case AiText.TextTypes.None:
                     {
                         AiTextEmpty te = (AiTextEmpty)text;
                         if (gotContents) te.Contents = contents;

@@ -69,7 +69,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
 
             switch (text.TextType)
             {
-                case AiText.TextTypes.point:
+                case AiText.TextTypes.Point:
                     {
                         AiTextPoint tp = (AiTextPoint)text;
                         if (gotFont) tp.Family = font;
@@ -86,7 +86,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
                         DA.SetData(0, tp);
                         break;
                     }
-                case AiText.TextTypes.curve:
+                case AiText.TextTypes.Curve:
                     {
                         AiTextCurve tc = (AiTextCurve)text;
                         if (gotFont) tc.Family = font;
@@ -97,7 +97,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
                         DA.SetData(0, tc);
                         break;
                     }
-                case AiText.TextTypes.area:
+                case AiText.TextTypes.Box:
                     {
                         AiTextArea ta = (AiTextArea)text;
                         if (gotFont) ta.Family = font;
@@ -109,7 +109,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
                         break;
                     }
                 // Empty text also gets the values, so a text built later from it carries them.
-                case AiText.TextTypes.empty:
+                case AiText.TextTypes.None:
                     {
                         AiTextEmpty te = (AiTextEmpty)text;
                         if (gotFont) te.Family = font;
