@@ -115,7 +115,8 @@ namespace CORE.Toolkit.Adobe.Ai
 
             foreach (dynamic p in ((object[])ComObj.Selection))
             {
-                if (p != null)
+                // Only text frames have a Kind; other selected items are skipped.
+                if (p != null && p.Typename == "TextFrame")
                 {
                     // Selected items use the same Kind mapping as GetTexts, and items of any other
                     // kind are not added.

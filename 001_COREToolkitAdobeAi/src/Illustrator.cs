@@ -23,7 +23,7 @@ namespace CORE.Toolkit.Adobe.Ai
         /// </summary>
         public static object GetFamily(dynamic app, string name)
         {
-            return app.GetFontByName(app.TextFonts, name);
+            return app.TextFonts.GetByName(name);
         }
 
         public enum ExportType

@@ -29,14 +29,6 @@ namespace Illustrator
         /// <summary>The text of every script run, oldest first.</summary>
         public IReadOnlyList<string> Scripts => scripts;
 
-        /// <summary>Finds a font by its name or family, spaces and case aside.</summary>
-        public TextFont GetFontByName(object textFonts, string name)
-        {
-            string Key(string s) => s.Replace(" ", "").ToLowerInvariant();
-            return ((Collection<TextFont>)textFonts).List.FirstOrDefault(f => Key(f.Name) == Key(name) || Key(f.Family) == Key(name))
-                ?? throw new ArgumentException("There is no font named " + name + ".");
-        }
-
         /// <summary>Opens an existing file as a document named after the file.</summary>
         public Document Open(string file)
         {
