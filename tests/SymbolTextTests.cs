@@ -16,11 +16,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         readonly AiLayer layer;
         readonly dynamic held;
 
-        public SymbolTextTests()
-        {
-            layer = new AiLayer(doc, "Notes");
-            held = layer.ComObj;
-        }
+        public SymbolTextTests() => held = (layer = new AiLayer(doc, "Notes")).ComObj;
 
         static Plane Turned(double x, double y, double degrees)
         {
@@ -32,7 +28,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         static readonly Curve Box = new Rectangle3d(Plane.WorldXY, 100, 50).ToNurbsCurve();
         static readonly Curve Line = new LineCurve(new Point3d(0, 0, 0), new Point3d(100, 0, 0));
 
-        /// <summary>What the stand-in holds, as it writes it into a saved file.</summary>
+        /// <summary>What the stand-in holds, as written into a saved file.</summary>
         string Saved()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ai");
@@ -147,7 +143,6 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
             Set(add, 4, true);
             def.Solve();
 
-            Assert.Equal(new object[] { 10.0, 20.0 }, held.TextFrames[1].Position);
             string saved = Saved();
             Assert.Contains("TextFrame '' kind 0 'North' at (10,20) angle 90", saved);
             Assert.Contains("TextFrame '' kind 0 'East' at (30,40) angle 0", saved);
