@@ -43,8 +43,7 @@ namespace CORE.Toolkit.Adobe.Ai
 				list2.Add(aiLayer);
 			}
 			// Reversed so the end of the list acts as a stack top: layers come out in document
-			// order, depth-first. Sublayers are pushed unreversed, so siblings pop in reverse
-			// order.
+			// order, depth-first. Sublayers are pushed in reverse too, so siblings keep their order.
 			list2.Reverse();
 			while (list2.Count > 0)
 			{
@@ -58,11 +57,12 @@ namespace CORE.Toolkit.Adobe.Ai
 				{
 					list.Add(aiLayer2);
 					list2.RemoveAt(list2.Count - 1);
+					int top = list2.Count;
 					foreach (dynamic item2 in ((dynamic)aiLayer2.ComObj).Layers)
 					{
 						AiLayer aiLayer3 = new AiLayer();
 						aiLayer3.ComObj = item2;
-						list2.Add(aiLayer3);
+						list2.Insert(top, aiLayer3);
 					}
 				}
 			}
