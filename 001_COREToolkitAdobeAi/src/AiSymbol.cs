@@ -25,6 +25,8 @@ namespace CORE.Toolkit.Adobe.Ai
             symbolItem = symbolObject.symbolItem;
             name = symbolObject.name;
             location = new Point3d(symbolObject.location);
+            angle = symbolObject.angle;
+            scale = symbolObject.scale;
         }
 
         virtual public object ComObj
@@ -55,7 +57,7 @@ namespace CORE.Toolkit.Adobe.Ai
             {
                 if (!(symbolItem is null))
                 {
-                    location = new Point3d(symbolItem.Left, symbolItem.Top, 0);
+                    location = new Point3d(symbolItem.Left + symbolItem.Width / 2, symbolItem.Top - symbolItem.Height / 2, 0);
 
                     return location;
                 }

@@ -151,7 +151,7 @@ namespace CORE.Toolkit.Adobe.Ai
             {
                 case "RGBColor":
                     {
-                        int a = (int)(opacity * 2.55);
+                        int a = (int)Math.Round(opacity * 2.55);
                         int r = (int)color.Red;
                         int g = (int)color.Green;
                         int b = (int)color.Blue;

@@ -385,6 +385,12 @@ namespace CORE.Toolkit.Adobe.Ai
         }
         public static dynamic AddImage(this AiLayer layer, Rectangle3d rect, string filepath, double angle, bool stretch)
         {
+            // An image made from a bitmap carries "base64:" and its PNG bytes, which are placed from a temporary file.
+            if (filepath.StartsWith("base64:"))
+            {
+                byte[] png = Convert.FromBase64String(filepath.Substring(7));
+                System.IO.File.WriteAllBytes(filepath = System.IO.Path.GetTempFileName() + ".png", png);
+            }
             dynamic placedItem = layer.ComObj.PlacedItems.Add();
             placedItem.File = filepath;
             placedItem.Top = rect.Corner(3).Y;
