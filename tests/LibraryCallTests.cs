@@ -169,7 +169,8 @@ namespace CORE.Toolkit.Adobe.Ai.Tests
         [Fact]
         public void GradientTypeAndStopsWithTheirColours()
         {
-            var gradients = NewLayer(out var doc) == null ? null : doc.GetGradients();
+            var doc = new AiDoc(new AiApp(), "Lib " + Guid.NewGuid());
+            var gradients = doc.GetGradients();
 
             Assert.Equal(new[] { false, false, true }, gradients.Select(g => g.IsRadial));
             Assert.Equal(new[] { Color.FromArgb(247, 147, 30).ToArgb(), Color.FromArgb(255, 255, 0).ToArgb() },
@@ -211,7 +212,7 @@ namespace CORE.Toolkit.Adobe.Ai.Tests
 
             Assert.Equal(new List<double> { 2, 4, 6, 1 }, ((object[])path.GeometricBounds).ConvertFromObjectArray());
             Assert.Equal(new Point3d(2, -4, 0), Illustrator.IllCoordToPoint3d((object[])path.PathPoints[1].Anchor));
-            var rect = ((object[])path.GeometricBounds).ToRectangle3d(Plane.WorldXY);
+            var rect = ((object[])path.GeometricBounds).ToRectangle3d();
             Assert.Equal(new[] { 4.0, 3 }, new[] { rect.Width, rect.Height });
             Assert.Equal(Color.FromArgb(127, 255, 0, 0), Illustrator.RGBToDrawingColor(ToIllustrator.ToIllRGB(Color.Red), 50));
             Assert.Equal(Color.Transparent, Illustrator.RGBToDrawingColor(new Ill.NoColor()));

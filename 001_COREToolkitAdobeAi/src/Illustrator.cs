@@ -239,7 +239,9 @@ namespace CORE.Toolkit.Adobe.Ai
             {
                 output.Add((double)coord);
             }
-            // The corners are taken in the order left, top, right, bottom of the bounds array.
+            // The corners are taken in the order left, top, right, bottom of the bounds array; the
+            // default plane (all zero) stands for WorldXY.
+            if (!plane.IsValid) plane = Plane.WorldXY;
             return new Rectangle3d(plane, new Point3d(output[0], output[1], 0), new Point3d(output[2], output[3], 0));
         }
 
