@@ -15,6 +15,16 @@ namespace Illustrator
         public override string ToString() => "RGB(" + Red + "," + Green + "," + Blue + ")";
     }
 
+    public class CMYKColor : Item
+    {
+        public double Cyan { get; set; }
+        public double Magenta { get; set; }
+        public double Yellow { get; set; }
+        public double Black { get; set; }
+
+        public override string ToString() => "CMYK(" + Cyan + "," + Magenta + "," + Yellow + "," + Black + ")";
+    }
+
     public class NoColor : Item
     {
         public override string ToString() => "none";
@@ -26,6 +36,14 @@ namespace Illustrator
         public object Gradient { get; set; }
 
         public override string ToString() => "gradient '" + (Gradient as Gradient)?.Name + "'";
+    }
+
+    [ProgId("Illustrator.PatternColor")]
+    public class PatternColor : Item
+    {
+        public object Pattern { get; set; }
+
+        public override string ToString() => "pattern '" + (Pattern as Pattern)?.Name + "'";
     }
 
     public class Swatch : NamedItem
@@ -66,7 +84,7 @@ namespace Illustrator
     {
         public void ApplyTo(object artItem)
         {
-            foreach (var path in Styles.Paths(artItem)) path.Stroked = true;
+            foreach (var path in Styles.Paths(artItem)) { path.Stroked = true; path.Brush = this; }
         }
     }
 
@@ -95,6 +113,14 @@ namespace Illustrator
 
         static RGBColor Rgb(double r, double g, double b) => new RGBColor { Red = r, Green = g, Blue = b };
 
+        /// <summary>The swatch colour of a CMYK document: the inks giving that RGB colour.</summary>
+        static CMYKColor Cmyk(double r, double g, double b)
+        {
+            double k = 1 - System.Math.Max(r, System.Math.Max(g, b)) / 255;
+            double ink(double v) => k == 1 ? 0 : 100 * (1 - v / 255 - k) / (1 - k);
+            return new CMYKColor { Cyan = ink(r), Magenta = ink(g), Yellow = ink(b), Black = 100 * k };
+        }
+
         static Gradient Ramp(string name, int type, RGBColor from, RGBColor to)
         {
             var gradient = new Gradient { Name = name, Type = type };
@@ -115,10 +141,11 @@ namespace Illustrator
         /// <summary>What a new document offers before the user adds anything.</summary>
         internal static void AddDefaults(Document doc)
         {
+            bool cmyk = System.Convert.ToInt32(doc.DocumentColorSpace) == 2;
             doc.Swatches.Append(new Swatch { Name = "[None]", Color = new NoColor() });
             foreach (var (name, r, g, b) in new[] { ("White", 255, 255, 255), ("Black", 0, 0, 0), ("RGB Red", 255, 0, 0),
                 ("RGB Yellow", 255, 255, 0), ("RGB Green", 0, 255, 0), ("RGB Cyan", 0, 255, 255), ("RGB Blue", 0, 0, 255), ("RGB Magenta", 255, 0, 255) })
-                doc.Swatches.Append(new Swatch { Name = name, Color = Rgb(r, g, b) });
+                doc.Swatches.Append(new Swatch { Name = cmyk ? name.Replace("RGB", "CMYK") : name, Color = cmyk ? (object)Cmyk(r, g, b) : Rgb(r, g, b) });
             doc.Gradients.Append(Ramp("White, Black", 1, Rgb(255, 255, 255), Rgb(0, 0, 0)));
             doc.Gradients.Append(Ramp("Orange, Yellow", 1, Rgb(247, 147, 30), Rgb(255, 255, 0)));
             doc.Gradients.Append(Ramp("White, Black Radial", 2, Rgb(255, 255, 255), Rgb(0, 0, 0)));
