@@ -90,7 +90,7 @@ namespace CORE.Toolkit.Adobe.Ai
                     {
                         // Opacity runs from 0 to 100 and maps to alpha 0 to 255. For example, 100
                         // becomes 255 and 50 becomes 127.
-                        int a = (int)(opacity * 2.55);
+                        int a = (int)Math.Round(opacity * 2.55);
                         int r = (int)color.Red;
                         int g = (int)color.Green;
                         int b = (int)color.Blue;
@@ -129,7 +129,7 @@ namespace CORE.Toolkit.Adobe.Ai
             {
                 case "RGBColor":
                     {
-                        int a = (int)(opacity * 2.55);
+                        int a = (int)Math.Round(opacity * 2.55);
                         int r = (int)color.Red;
                         int g = (int)color.Green;
                         int b = (int)color.Blue;
@@ -151,7 +151,7 @@ namespace CORE.Toolkit.Adobe.Ai
             {
                 case "RGBColor":
                     {
-                        int a = (int)(opacity * 2.55);
+                        int a = (int)Math.Round(opacity * 2.55);
                         int r = (int)color.Red;
                         int g = (int)color.Green;
                         int b = (int)color.Blue;
