@@ -96,7 +96,12 @@ namespace Grasshopper.Kernel
         {
             var items = inputs[index];
             if (items.Count == 0) return false;
-            if (!GH_GooConvert.TryConvert(items[Math.Min(Iteration, items.Count - 1)], out T value)) return false;
+            var goo = items[Math.Min(Iteration, items.Count - 1)];
+            if (!GH_GooConvert.TryConvert(goo, out T value))
+            {
+                component.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, string.Format("Data conversion failed from {0} to {1}", goo?.TypeName, typeof(T).Name));
+                return false;
+            }
             destination = value;
             return true;
         }
