@@ -136,5 +136,46 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
             Assert.All(Items(doc), p => Assert.Equal("PatternColor", p.FillColor.Typename));
             Assert.All(Items(doc), p => Assert.Same(pattern.ComObj, p.FillColor.Pattern));
         }
+
+        [Theory]
+        [InlineData(typeof(GH_Ai_GradientApply), "GradientColor")]
+        [InlineData(typeof(GH_Ai_SwatchApply), "RGBColor")]
+        [InlineData(typeof(GH_Ai_PatternApply), "PatternColor")]
+        public void FillReachesEverySubPathOfACompoundPath(Type component, string fill)
+        {
+            var doc = NewDoc();
+            var style = new Dictionary<string, object> { ["GradientColor"] = doc.GetGradients()[0], ["RGBColor"] = doc.GetSwatches()[3], ["PatternColor"] = doc.GetPatterns()[2] }[fill];
+            var holed = Brep.CreatePlanarBreps(new[] { new Rectangle3d(Plane.WorldXY, 10, 10).ToNurbsCurve(), new Circle(new Point3d(5, 5, 0), 2).ToNurbsCurve() }, 0.01)[0];
+            var apply = Apply(doc, (GH_Component)Activator.CreateInstance(component), style, holed);
+
+            Assert.IsType<AiPathCompound>(Assert.Single(Out(apply, 0)));
+            var subs = ((IEnumerable)((dynamic)doc.ComObj).CompoundPathItems[1].PathItems).Cast<dynamic>().ToList();
+            Assert.Equal(2, subs.Count);
+            Assert.All(subs, p => Assert.Equal(fill, p.FillColor.Typename));
+            Assert.All(subs, p => Assert.True(p.Filled));
+        }
+
+        [Fact]
+        public void SwatchOfNoColourDeconstructsToTransparent()
+        {
+            var de = Solved(new GH_Ai_SwatchDeconstruct(), new object[] { NewDoc().GetSwatches()[0] });
+
+            Assert.Equal(new object[] { "[None]" }, Out(de, 0));
+            Assert.Equal(new object[] { Color.Transparent }, Out(de, 1));
+        }
+
+        [Fact]
+        public void UndrawnCurveOrTextInsteadOfPathOrDocumentGivesNothing()
+        {
+            var doc = NewDoc();
+            var apply = Solved(new GH_Ai_SwatchApply(), new object[] { Circle }, new object[] { doc.GetSwatches()[3] });
+            var list = Solved(new GH_Ai_BrushesGet(), new object[] { "Plan" });
+
+            Assert.Equal(new[] { "Data conversion failed from Curve to AiPath" }, Errors(apply));
+            Assert.Empty(Out(apply, 0));
+            Assert.Empty(Out(list, 0));
+            Assert.Empty(Errors(list));
+            Assert.Empty(Items(doc));
+        }
     }
 }
