@@ -88,7 +88,7 @@ namespace CORE.Toolkit.Adobe.Ai
         public virtual string Name
         {
             get { return name; }
-            set { name = value; }
+            set { name = value; if (comObj != null) comObj.Name = value; }
         }
 
 
