@@ -104,6 +104,24 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         }
 
         [Fact]
+        public void AddPathsRedrawsPathsReadFromALayerWithTheirOwnStyle()
+        {
+            var from = NewLayer();
+            new AiPathCurve(from, Pline.ToNurbsCurve()) { Width = 2 }.ApplyGraphics();
+            var layer = NewLayer();
+            var def = new Definition();
+            var read = def.Add(new GH_Ai_Pth_GetByLyr(), new object[] { from });
+            var add = def.Add(new GH_Ai_Pth_AddPaths(), null, new object[] { layer }, null, new object[] { true });
+            Wire(read, 0, add, 0);
+            def.Solve();
+
+            Assert.Empty(Errors(add));
+            IllPath copy = Held(layer).PathItems[1];
+            Assert.Equal(new object[] { copy }, Out(add, 0).Select(p => ((AiPath)p).ComObj));
+            Assert.Equal("False True 2 3", copy.Filled + " " + copy.Stroked + " " + copy.StrokeWidth + " " + copy.PathPoints.Count);
+        }
+
+        [Fact]
         public void GetPathsOfDocumentLayerAndSelection()
         {
             var doc = new AiDoc(new AiApp(), "Paths " + Guid.NewGuid());

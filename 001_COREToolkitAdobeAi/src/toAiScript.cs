@@ -164,6 +164,7 @@ namespace CORE.Toolkit.Adobe.Ai
         {
             var str = new StringBuilder();
 
+            if (path.ComObj != null) path.ParseType(path.Geometry);
             switch (path.GeometryType)
             {
                 case AiPath.GeometryTypes.Circle:
