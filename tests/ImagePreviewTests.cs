@@ -196,7 +196,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
             Wire(load, 0, png, 0);
             Wire(load, 0, jpg, 0);
             def.Solve();
-            Assert.Equal(new[] { "Open Image", "Save Image" }, new[] { load.Name, png.Name });
+            Assert.Equal("Open Image Save Image B D N", string.Join(" ", load.Name, png.Name, load.Params.Output[0].NickName, png.Params.Input[1].NickName, png.Params.Input[2].NickName));
             Assert.Equal(30, Assert.IsType<Bitmap>(Out(load, 0)[0]).Width);
             foreach (var (c, ext) in new[] { (png, ".png"), (jpg, ".jpeg") })
             {

@@ -59,9 +59,9 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Utilities
         {
             // The output is registered as a list, but the solver sets only a single Bitmap on it.
             pManager.AddGenericParameter(
-                Constants.Path.Name,
-                Constants.Path.NickName,
-                Constants.Path.Input,
+                "Bitmap",
+                "B",
+                "A Bitmap Object",
                 GH_ParamAccess.list
                 );
         }

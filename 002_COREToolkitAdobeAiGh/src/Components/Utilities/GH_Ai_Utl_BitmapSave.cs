@@ -44,13 +44,13 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Utilities
                 );
             pManager.AddTextParameter(
                 Constants.Directory.Name,
-                Constants.FilePath.NickName,
+                Constants.Directory.NickName,
                 Constants.FilePath.Input,
                 GH_ParamAccess.item
                 );
             pManager.AddTextParameter(
                 Constants.FileName.Name,
-                Constants.FilePath.NickName,
+                Constants.FileName.NickName,
                 Constants.FilePath.Input,
                 GH_ParamAccess.item
                 );
