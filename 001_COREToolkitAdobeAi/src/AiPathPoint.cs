@@ -139,8 +139,9 @@ namespace CORE.Toolkit.Adobe.Ai
 
         public override string ToString()
         {
-            // Only X and Y are shown, because the drawing is flat.
-            return "Ai Path Point {" + geometry.X + ", " + geometry.Y + "}";
+            // Only X and Y are shown, because the drawing is flat; a drawn point is read from the document.
+            Point3d point = Geometry;
+            return "Ai Path Point {" + point.X + ", " + point.Y + "}";
         }
     }
 }
