@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
@@ -34,5 +37,13 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
 
         public static List<string> Errors(GH_Component component) =>
             component.RuntimeMessages(GH_RuntimeMessageLevel.Error).ToList();
+
+        /// <summary>A blank PNG image file of the given size in pixels, at 72 dpi.</summary>
+        public static string ImageFile(int width, int height)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "image " + Guid.NewGuid() + ".png");
+            using (var bitmap = new Bitmap(width, height)) { bitmap.SetResolution(72, 72); bitmap.Save(file); }
+            return file;
+        }
     }
 }

@@ -18,13 +18,6 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
     {
         static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "img" + Guid.NewGuid())).FullName;
 
-        static string Png(int w, int h)
-        {
-            string file = Path.Combine(Dir, Guid.NewGuid() + ".png");
-            using (var b = new Bitmap(w, h)) { b.SetResolution(72, 72); b.Save(file); }
-            return file;
-        }
-
         static AiDoc NewDoc() => new AiDoc(new AiApp(), "Img " + Guid.NewGuid());
 
         /// <summary>Left, top, width, height of each raster item of the layer.</summary>
@@ -53,7 +46,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
             var layer = new AiLayer(NewDoc(), "A");
             var def = new Definition();
             var turned = new Plane(new Point3d(10, 20, 0), Vector3d.YAxis, -Vector3d.XAxis);
-            var add = Place(def, layer, new object[] { Png(40, 20), Png(10, 10) }, new object[] { Plane.WorldXY, turned }, new object[] { 1.0, 2.0 });
+            var add = Place(def, layer, new object[] { ImageFile(40, 20), ImageFile(10, 10) }, new object[] { Plane.WorldXY, turned }, new object[] { 1.0, 2.0 });
             Set(add, 4, true);
             def.Solve();
             def.Solve();
@@ -67,7 +60,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         {
             var layer = new AiLayer(NewDoc(), "A");
             var def = new Definition();
-            var add = def.Add(new GH_Ai_Img_AddArea(), new object[] { Png(40, 20) }, new object[] { layer },
+            var add = def.Add(new GH_Ai_Img_AddArea(), new object[] { ImageFile(40, 20) }, new object[] { layer },
                 new object[] { new Rectangle3d(Plane.WorldXY, 20, 20) }, null, new object[] { true }, new object[] { true });
             var modes = ((Param_Integer)add.Params.Input[3]).NamedValues.ToDictionary(v => v.Key, v => v.Value);
             Set(add, 3, modes["Fit"]);
@@ -84,8 +77,8 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
             var doc = NewDoc();
             AiLayer a = new AiLayer(doc, "A"), b = new AiLayer(doc, "B");
             var def = new Definition();
-            Place(def, a, new object[] { Png(4, 4) }, new object[] { Plane.WorldXY, Plane.WorldYZ });
-            Place(def, b, new object[] { Png(4, 4) }, new object[] { Plane.WorldXY });
+            Place(def, a, new object[] { ImageFile(4, 4) }, new object[] { Plane.WorldXY, Plane.WorldYZ });
+            Place(def, b, new object[] { ImageFile(4, 4) }, new object[] { Plane.WorldXY });
             def.Solve();
             a.ComObj.RasterItems[2].Selected = true;
             a.AddPath(new Point3d(1, 1, 0)).Selected = true;
@@ -105,7 +98,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         public void DeconstructGivesTheImageBoundary()
         {
             var def = new Definition();
-            var add = Place(def, new AiLayer(NewDoc(), "A"), new object[] { Png(40, 20) }, new object[] { new Plane(new Point3d(5, 30, 0), Vector3d.ZAxis) });
+            var add = Place(def, new AiLayer(NewDoc(), "A"), new object[] { ImageFile(40, 20) }, new object[] { new Plane(new Point3d(5, 30, 0), Vector3d.ZAxis) });
             var dec = def.Add(new GH_Ai_Img_Deconstruct());
             Wire(add, 0, dec, 0);
             def.Solve();
@@ -118,9 +111,9 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         {
             var layer = new AiLayer(NewDoc(), "A");
             var def = new Definition();
-            Place(def, layer, new object[] { Png(4, 4) }, new object[] { Plane.WorldXY });
+            Place(def, layer, new object[] { ImageFile(4, 4) }, new object[] { Plane.WorldXY });
             def.Solve();
-            layer.ComObj.PlacedItems.Add().File = Png(4, 4);
+            layer.ComObj.PlacedItems.Add().File = ImageFile(4, 4);
             layer.AddPath(new Point3d(1, 1, 0));
             var clear = new Definition().Add(new GH_Ai_Img_Clear(), new object[] { layer }, new object[] { false });
             clear.OnPingDocument().NewSolution(false);
@@ -137,7 +130,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         {
             var layer = new AiLayer(NewDoc(), "A");
             var def = new Definition();
-            var add = Place(def, layer, new object[] { Png(40, 20) }, new object[] { Plane.WorldXY });
+            var add = Place(def, layer, new object[] { ImageFile(40, 20) }, new object[] { Plane.WorldXY });
             def.Solve();
             var image = (AiImage)Out(add, 0)[0];
             var crop = new Definition().Add(new GH_Ai_Img_Crop(), new object[] { image }, new object[] { new Circle(new Point3d(20, -10, 0), 8).ToNurbsCurve() });
@@ -190,7 +183,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         public void BitmapLoadOpensTheFileAndSaveWritesIt()
         {
             var def = new Definition();
-            var load = def.Add(new GH_Ai_Utl_BitmapLoad(), new object[] { Png(30, 10) }, new object[] { true });
+            var load = def.Add(new GH_Ai_Utl_BitmapLoad(), new object[] { ImageFile(30, 10) }, new object[] { true });
             var png = def.Add(new GH_Ai_Utl_BitmapSave(), null, new object[] { Dir }, new object[] { "out.jpeg" }, new object[] { 1 }, new object[] { true });
             var jpg = def.Add(new GH_Ai_Utl_BitmapSave(), null, new object[] { Dir }, new object[] { "out" }, new object[] { 0 }, new object[] { true });
             Wire(load, 0, png, 0);
@@ -213,7 +206,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         {
             var layer = new AiLayer(NewDoc(), "A");
             var def = new Definition();
-            var add = Place(def, layer, new object[] { Png(10, 10) }, new object[] { Plane.WorldXY }, new object[] { 1.0, 2.0, 3.0 });
+            var add = Place(def, layer, new object[] { ImageFile(10, 10) }, new object[] { Plane.WorldXY }, new object[] { 1.0, 2.0, 3.0 });
             def.Solve();
             Assert.Equal("0,0,10,10 0,0,20,20 0,0,30,30", Boxes(layer));
             Set(add, 5, false);
@@ -243,7 +236,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         public void BitmapsAreOnlyOpenedAndSavedWhenAsked()
         {
             var def = new Definition();
-            var load = def.Add(new GH_Ai_Utl_BitmapLoad(), new object[] { Png(3, 3) }, new object[] { false });
+            var load = def.Add(new GH_Ai_Utl_BitmapLoad(), new object[] { ImageFile(3, 3) }, new object[] { false });
             var save = def.Add(new GH_Ai_Utl_BitmapSave(), new object[] { new Bitmap(2, 2) }, new object[] { Dir }, new object[] { "unsaved" }, null, new object[] { false });
             def.Solve();
             Assert.Empty(Out(load, 0));

@@ -6,6 +6,7 @@ using System.Linq;
 using Rhino.Geometry;
 using Xunit;
 using Ill = Illustrator;
+using static CORE.Toolkit.Adobe.Ai.Gh.Tests.Definition;
 
 namespace CORE.Toolkit.Adobe.Ai.Tests
 {
@@ -19,13 +20,6 @@ namespace CORE.Toolkit.Adobe.Ai.Tests
         }
 
         static Ill.Layer Held(AiLayer layer) => (Ill.Layer)layer.ComObj;
-
-        static string ImageFile(int width, int height)
-        {
-            string file = Path.Combine(Path.GetTempPath(), "lib " + Guid.NewGuid() + ".png");
-            using (var bitmap = new Bitmap(width, height)) bitmap.Save(file);
-            return file;
-        }
 
         static readonly Brep Square = Brep.CreatePlanarBreps(new[] { new Rectangle3d(Plane.WorldXY, 10, 10).ToNurbsCurve() }, 0.01)[0];
 
