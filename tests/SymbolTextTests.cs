@@ -155,7 +155,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
             var add = def.Add(new GH_Ai_Txt_AddPath(), new object[] { "along" }, new object[] { Line, Box }, new object[] { layer }, null, new object[] { true });
             def.Solve();
 
-            Assert.Same(Box, ((AiTextCurve)Out(add, 0)[1]).Curve);
+            Assert.Equal(Box.GetBoundingBox(true).Diagonal, ((AiTextCurve)Out(add, 0)[1]).Curve.GetBoundingBox(true).Diagonal);
             Assert.Equal(new object[] { 2, 2 }, new[] { held.TextFrames[1].Kind, held.TextFrames[2].Kind });
             Assert.Equal("along", held.TextFrames[2].Contents);
             // Each curve became the path of its text, not a path of its own.
@@ -208,6 +208,11 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
             Assert.Equal(new object[] { "a", new Point3d(10, 20, 0) }, new[] { Out(placed, 0)[0], Out(placed, 1)[0] });
             Assert.Empty(Errors(read));
             Assert.Equal(new object[] { "a", "b", "c" }, Out(read, 0));
+            // Read back, each text gives the point it stands at or the curve it was drawn along or in.
+            var geometry = Out(read, 1);
+            Assert.Equal(new Point3d(10, 20, 0), geometry[0]);
+            Assert.Equal(Box.GetBoundingBox(true).Diagonal, ((Curve)geometry[1]).GetBoundingBox(true).Diagonal);
+            Assert.Equal(new[] { Line.PointAtStart, Line.PointAtEnd }, new[] { ((Curve)geometry[2]).PointAtStart, ((Curve)geometry[2]).PointAtEnd });
         }
 
         [Fact]

@@ -42,7 +42,7 @@ namespace CORE.Toolkit.Adobe.Ai
         /// <summary>
         /// This is the Illustrator Text Frame 
         /// </summary>
-        public virtual Curve Curve => geometry;
+        public virtual Curve Curve => comObj != null ? Illustrator.PathToCurve(comObj.TextPath) : geometry;
 
         #endregion
 

@@ -63,7 +63,7 @@ namespace CORE.Toolkit.Adobe.Ai
         /// <summary>
         /// This is the Illustrator Anchor point
         /// </summary>
-        public virtual Point3d Origin => geometry;
+        public virtual Point3d Origin => comObj != null ? Illustrator.CoordToPoint((object[])comObj.Position) : geometry;
 
         #endregion
 
