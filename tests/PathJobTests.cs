@@ -21,6 +21,12 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         static readonly NurbsCurve Nurbs = NurbsCurve.Create(false, 3,
             new[] { new Point3d(0, 0, 0), new Point3d(2, 5, 0), new Point3d(6, -3, 0), new Point3d(9, 1, 0), new Point3d(12, 4, 0) });
 
+        static readonly Arc HalfCircle = new Arc(new Point3d(0, 0, 0), new Point3d(50, 50, 0), new Point3d(100, 0, 0));
+
+        /// <summary>The anchors of a drawn path, rounded, and whether it is closed.</summary>
+        static string Anchors(IllPath path) => string.Join(" ", path.PathPoints.Cast<global::Illustrator.PathPoint>()
+            .Select(p => string.Join(",", ((object[])p.Anchor).Select(c => Math.Round((double)c, 6) + 0.0)))) + (path.Closed ? " closed" : "");
+
         // A 20 x 10 rectangle with a round hole.
         static Brep HoledBrep() => Brep.CreatePlanarBreps(new Curve[] {
             new Rectangle3d(Plane.WorldXY, 20, 10).ToNurbsCurve(), new Circle(new Point3d(5, 5, 0), 2).ToNurbsCurve() }, 0.001)[0];
@@ -60,18 +66,20 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
             new AiPathPoint(layer, new Point3d(9, 9, 0));
             new AiPathCompound(layer, HoledBrep());
             var def = new Definition();
-            var add = Draw(def, layer, new Point3d(1, 2, 0), Pline, HoledMesh());
+            var add = Draw(def, layer, new Point3d(1, 2, 0), Pline, HoledMesh(), HalfCircle);
             def.Solve();
 
             var held = Held(layer);
-            Assert.Equal(2, held.PathItems.Count);
+            Assert.Equal(3, held.PathItems.Count);
             Assert.Equal(new object[] { 1.0, 2.0 }, (object[])held.PathItems[1].PathPoints[1].Anchor);
             Assert.Equal(3, held.PathItems[2].PathPoints.Count);
             Assert.Equal(1.0, held.PathItems[2].StrokeWidth);
             Assert.False(held.PathItems[2].Filled);
             var compound = Assert.Single(held.CompoundPathItems.Cast<global::Illustrator.CompoundPathItem>());
             Assert.Equal(new[] { 12, 4 }, compound.PathItems.Cast<IllPath>().Select(p => p.PathPoints.Count));
-            Assert.Equal(new object[] { held.PathItems[1], held.PathItems[2], compound }, Out(add, 0).Select(p => ((AiPath)p).ComObj));
+            // An open arc is drawn open, not as the whole circle or ellipse it lies on.
+            Assert.Equal("0,0 50,50 100,0", Anchors(held.PathItems[3]));
+            Assert.Equal(new object[] { held.PathItems[1], held.PathItems[2], compound, held.PathItems[3] }, Out(add, 0).Select(p => ((AiPath)p).ComObj));
         }
 
         [Fact]
@@ -93,12 +101,13 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
             var layer = NewLayer();
             new AiPathCompound(layer, HoledBrep());
             var def = new Definition();
-            var add = def.Add(new GH_Ai_Pth_AddPaths(), new object[] { HoledMesh(), new Point3d(1, 2, 0), Pline }, new object[] { layer }, null, new object[] { true });
+            var add = def.Add(new GH_Ai_Pth_AddPaths(), new object[] { HoledMesh(), new Point3d(1, 2, 0), Pline, HalfCircle }, new object[] { layer }, null, new object[] { true });
             def.Solve();
 
             var held = Held(layer);
             Assert.Empty(Errors(add));
-            Assert.Equal(new object[] { held.CompoundPathItems[2], held.PathItems[1], held.PathItems[2] }, Out(add, 0).Select(p => ((AiPath)p).ComObj));
+            Assert.Equal(new object[] { held.CompoundPathItems[2], held.PathItems[1], held.PathItems[2], held.PathItems[3] }, Out(add, 0).Select(p => ((AiPath)p).ComObj));
+            Assert.Equal("0,0 50,50 100,0", Anchors(held.PathItems[3]));
             Assert.Equal(new AiApp().ComObj.Scripts[new AiApp().ComObj.Scripts.Count - 1], Assert.Single(Out(add, 2)));
             Assert.Equal(4, held.CompoundPathItems[2].PathItems[2].PathPoints.Count);
         }
@@ -130,19 +139,24 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
             var point = new AiPathPoint(layer, new Point3d(1, 1, 0));
             var compound = new AiPathCompound(other, HoledBrep());
             var curve = new AiPathCurve(other, Pline.ToNurbsCurve());
-            ((IllPath)curve.ComObj).Selected = true;
+            var text = new AiTextPoint(layer, "not a path", new Point3d(0, 0, 0));
+            foreach (var item in new[] { point.ComObj, curve.ComObj, compound.ComObj, text.ComObj }) item.Selected = true;
             var def = new Definition();
             var byDoc = def.Add(new GH_Ai_Pth_GetByDoc(), new object[] { doc });
             var byLayer = def.Add(new GH_Ai_Pth_GetByLyr(), new object[] { other });
             var bySel = def.Add(new GH_Ai_Pth_GetBySel(), new object[] { doc }, new object[] { true });
             var off = def.Add(new GH_Ai_Pth_GetBySel(), new object[] { doc });
+            var parts = def.Add(new GH_Ai_Pth_Deconstruct());
+            Wire(bySel, 0, parts, 0);
             def.Solve();
 
             object Obj(object p) => ((AiPath)p).ComObj;
             Assert.Equal(new[] { point.ComObj, curve.ComObj, compound.ComObj }, Out(byDoc, 0).Select(Obj));
             Assert.IsType<AiPathPoint>(Out(byDoc, 0)[0]);
             Assert.Equal(new[] { curve.ComObj, compound.ComObj }, Out(byLayer, 0).Select(Obj));
-            Assert.Equal(new[] { curve.ComObj }, Out(bySel, 0).Select(Obj));
+            // Selected paths are told apart as in the document's paths; the selected text is left out.
+            Assert.Equal(new[] { point.ComObj, curve.ComObj, compound.ComObj }, Out(bySel, 0).Select(Obj));
+            Assert.Equal(new[] { typeof(Point3d), typeof(NurbsCurve), typeof(Brep) }, Out(parts, 0).Select(g => g.GetType()));
             Assert.Empty(Out(off, 0));
         }
 

@@ -48,15 +48,21 @@ namespace CORE.Toolkit.Adobe.Ai
 
             // Selection is read as an object array, and null entries in it are skipped rather than
             // wrapped.
-            foreach (var p in ((object[])ComObj.Selection))
+            foreach (dynamic p in ((object[])ComObj.Selection))
             {
-                if (p != null)
+                // Selected items are wrapped as GetPaths wraps them, told apart by their type;
+                // items that are no path are skipped.
+                if (p != null && p.Typename == "PathItem")
                 {
-                    // Every non-null selected item is wrapped as a curve, whatever its point
-                    // count.
-                    AiPathCurve acc = new AiPathCurve();
+                    AiPath acc = p.PathPoints.Count == 1 ? new AiPathPoint() : new AiPathCurve();
                     acc.ComObj = p;
                     list.Add(acc);
+                }
+                else if (p != null && p.Typename == "CompoundPathItem")
+                {
+                    AiPathCompound acp = new AiPathCompound();
+                    acp.ComObj = p;
+                    list.Add(acp);
                 }
             }
 

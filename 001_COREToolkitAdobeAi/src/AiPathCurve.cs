@@ -166,7 +166,7 @@ namespace CORE.Toolkit.Adobe.Ai
             // agrees with the path drawn.
             if (geometry.TryGetPolyline(out pl)) geometryType = GeometryTypes.Polyline;
             else if (geometry.TryGetCircle(out circle)) geometryType = GeometryTypes.Circle;
-            else if (geometry.TryGetEllipse(out ellipse)) geometryType = GeometryTypes.Ellipse;
+            else if (geometry.IsClosed && geometry.TryGetEllipse(out ellipse)) geometryType = GeometryTypes.Ellipse;
             else geometryType = GeometryTypes.Curve;
         }
 
@@ -185,7 +185,7 @@ namespace CORE.Toolkit.Adobe.Ai
 
                 if (geometry.TryGetPolyline(out pl)) comObj = ToIllustrator.AddPath(layer, pl);
                 else if (geometry.TryGetCircle(out circle)) comObj = ToIllustrator.AddPath(layer, circle);
-                else if (geometry.TryGetEllipse(out ellipse)) comObj = ToIllustrator.AddPath(layer, ellipse);
+                else if (geometry.IsClosed && geometry.TryGetEllipse(out ellipse)) comObj = ToIllustrator.AddPath(layer, ellipse);
                 else comObj = ToIllustrator.AddPath(layer, geometry);
             }
         }
