@@ -41,6 +41,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             IGH_Goo obj = null;
             if (!DA.GetData(0, ref obj)) return;
             AiPath path = AssignPath.SetPath(obj);
+            if (path == null) { AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Data conversion failed from " + obj.TypeName + " to Ai Path"); return; }
 
             // Each cast matches the PathType it is checked against, so the case label and the cast
             // must change together.

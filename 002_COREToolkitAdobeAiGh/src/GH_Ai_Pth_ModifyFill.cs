@@ -46,6 +46,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             IGH_Goo obj = null;
             if (!DA.GetData(0, ref obj)) return;
             AiPath path = AssignPath.SetPath(obj);
+            if (path == null) { AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Data conversion failed from " + obj.TypeName + " to Ai Path"); return; }
             Color color = Color.Black;
             // This is true only when input 1 supplied a colour, so the Black default is never
             // applied.

@@ -46,6 +46,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             IGH_Goo obj = null;
             if (!DA.GetData(0, ref obj)) return;
             AiPath path = AssignPath.SetPath(obj);
+            if (path == null) { AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Data conversion failed from " + obj.TypeName + " to Ai Path"); return; }
             string name = string.Empty;
             bool nameResult = DA.GetData(1, ref name);
             double opacity = 1.0;

@@ -39,6 +39,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             // SetPath clones incoming paths, so the edits below never reach the upstream object;
             // geometry that cannot be converted gives null.
             AiPath path = input.SetPath();
+            if (path == null) { AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Data conversion failed from " + input.TypeName + " to Ai Path"); return; }
 
             // GetData returns false when the optional input is empty, which keeps the existing
             // stroke value untouched.

@@ -134,7 +134,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
                 format.LineAlignment = StringAlignment.Center;
 
                 RectangleF rec = ButtonBounds;
-                graphics.FillRectangle(new SolidBrush(comp.background),rec);
+                using (var brush = new SolidBrush(comp.background)) graphics.FillRectangle(brush, rec);
 
                 format.Dispose();
             }

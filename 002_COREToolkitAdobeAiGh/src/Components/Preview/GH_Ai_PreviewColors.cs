@@ -139,13 +139,13 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
                     for (int i = 0; i < backCount; i++)
                     {
                         RectangleF rec = new RectangleF(ButtonBounds.Left, ButtonBounds.Top + i * segHeight, ButtonBounds.Width, segHeight);
-                        graphics.FillRectangle(new SolidBrush(comp.backgrounds[i]), rec);
+                        using (var brush = new SolidBrush(comp.backgrounds[i])) graphics.FillRectangle(brush, rec);
                     }
                 }
                 else
                 {
                     // With no colours the body is filled plain white.
-                    graphics.FillRectangle(new SolidBrush(Color.White), ButtonBounds);
+                    using (var brush = new SolidBrush(Color.White)) graphics.FillRectangle(brush, ButtonBounds);
                 }
 
                 format.Dispose();

@@ -90,7 +90,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
                     // is seen.
                     if (docObject.colors.Count < 1)
                     {
-                        graphics.FillRectangle(new SolidBrush(Color.Transparent), bounds);
+                        using (var brush = new SolidBrush(Color.Transparent)) graphics.FillRectangle(brush, bounds);
                     }
                     else
                     {
@@ -111,11 +111,11 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
                                 bounds.Width,
                                 height
                             );
-                            graphics.FillRectangle(new SolidBrush(docObject.colors[i]), colorBounds);
+                            using (var brush = new SolidBrush(docObject.colors[i])) graphics.FillRectangle(brush, colorBounds);
                         }
                     }
 
-                    graphics.DrawRectangle(new Pen(Color.Black), bounds.X, bounds.Y, bounds.Width, bounds.Height);
+                    using (var pen = new Pen(Color.Black)) graphics.DrawRectangle(pen, bounds.X, bounds.Y, bounds.Width, bounds.Height);
                 }
             }
         }

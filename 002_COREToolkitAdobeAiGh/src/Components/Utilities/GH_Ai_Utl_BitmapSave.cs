@@ -107,9 +107,6 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Utilities
         {
             Bitmap bmp = null;
             if (!DA.GetData(0, ref bmp)) { return; }
-            // The save works on a copy, so disposing it below never disposes the Bitmap still held
-            // upstream.
-            bmp = new Bitmap(bmp);
 
             string path = string.Empty;
             if (!DA.GetData(1, ref path)) { return; }
@@ -134,10 +131,13 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Utilities
 
             if (save == true)
             {
-
-                // Any type other than png is saved as jpeg.
-                bmp.Save(_p, extType == extensionType.png ? ImageFormat.Png : ImageFormat.Jpeg);
-                bmp.Dispose();
+                // The save works on a copy, so disposing it never disposes the Bitmap still held
+                // upstream; it is disposed even when the save throws.
+                using (Bitmap copy = new Bitmap(bmp))
+                {
+                    // Any type other than png is saved as jpeg.
+                    copy.Save(_p, extType == extensionType.png ? ImageFormat.Png : ImageFormat.Jpeg);
+                }
             }
 
             // The path is output even when Save is false, so downstream components can see where
