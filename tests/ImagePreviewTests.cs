@@ -7,7 +7,9 @@ using CORE.Toolkit.Adobe.Ai.Gh.Components.Preview;
 using CORE.Toolkit.Adobe.Ai.Gh.Components.Utilities;
 using Grasshopper.GUI.Canvas;
 using Grasshopper.Kernel;
+using Grasshopper.Kernel.Data;
 using Grasshopper.Kernel.Parameters;
+using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 using Xunit;
 using static CORE.Toolkit.Adobe.Ai.Gh.Tests.Definition;
@@ -52,7 +54,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
             def.Solve();
             Assert.Empty(Errors(add));
             Assert.Equal(2, Out(add, 0).Count);
-            Assert.Equal("0,0,40,20 10,40,20,20", Boxes(layer));
+            Assert.Equal("10,40,20,20 0,0,40,20", Boxes(layer));
         }
 
         [Fact]
@@ -148,8 +150,19 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         {
             var def = new Definition();
             Preview(def, new GH_Ai_Utl_PreviewColor(), 100, 0, Color.Red, Color.Blue);
+            // A colour tree whose first branch is empty shows the first colour it holds.
+            var tree = new Param_Colour();
+            tree.PersistentData.EnsurePath(new GH_Path(0));
+            tree.PersistentData.Append(new GH_Colour(Color.Blue), new GH_Path(1));
+            def.Document.AddObject(tree, false);
+            var later = new GH_Ai_Utl_PreviewColor();
+            def.Document.AddObject(later, false);
+            later.AddSource(tree);
+            later.Attributes.Pivot = new PointF(100, 100);
             def.Solve();
-            Assert.Equal(Color.Red.ToArgb(), Canvas(def).GetPixel(135, 17).ToArgb());
+            var canvas = Canvas(def);
+            Assert.Equal(Color.Red.ToArgb(), canvas.GetPixel(135, 17).ToArgb());
+            Assert.Equal(Color.Blue.ToArgb(), canvas.GetPixel(135, 117).ToArgb());
         }
 
         [Fact]
@@ -177,6 +190,14 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
             Assert.Equal(Color.Blue.ToArgb(), canvas.GetPixel(190, 220).ToArgb());
             var middle = canvas.GetPixel(120, 220);
             Assert.True(middle.R > 60 && middle.B > 60, middle.ToString());
+
+            // Positions outside 0 to 1 or out of order are held to the box and sorted.
+            Set(grad, 0, Color.Red, Color.Lime, Color.Blue);
+            Set(grad, 1, -0.5, 1.5, 0.5);
+            def.Solve();
+            canvas = Canvas(def);
+            Color left = canvas.GetPixel(4, 220), centre = canvas.GetPixel(120, 220), right = canvas.GetPixel(236, 220);
+            Assert.True(left.R > 230 && centre.ToArgb() == Color.Blue.ToArgb() && right.G > 230, left + " " + centre + " " + right);
         }
 
         [Fact]
@@ -208,7 +229,9 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
             var def = new Definition();
             var add = Place(def, layer, new object[] { ImageFile(10, 10) }, new object[] { Plane.WorldXY }, new object[] { 1.0, 2.0, 3.0 });
             def.Solve();
-            Assert.Equal("0,0,10,10 0,0,20,20 0,0,30,30", Boxes(layer));
+            // Each image placed goes in front of the layer's others, and each output is its own.
+            Assert.Equal("0,0,30,30 0,0,20,20 0,0,10,10", Boxes(layer));
+            Assert.Equal(((System.Collections.IEnumerable)layer.ComObj.RasterItems).Cast<object>().Reverse(), Out(add, 0).Select(i => ((AiImage)i).ComObj));
             Set(add, 5, false);
             Set(add, 0, Path.Combine(Dir, "missing.png"));
             def.Solve();

@@ -76,7 +76,7 @@ namespace CORE.Toolkit.Adobe.Ai.Tests
             Assert.Empty(doc.GetSelectedImages());
             foreach (int w in new[] { 20, 40 }) new AiImage(ImageFile(w, 10)).SetImage(layer);
             new AiPathPoint(layer, Point3d.Origin);
-            foreach (var item in Held(layer).RasterItems.Cast<Ill.PageItem>().Take(1).Concat(Held(layer).PathItems.Cast<Ill.PageItem>())) item.Selected = true;
+            foreach (var item in Held(layer).RasterItems.Cast<Ill.PageItem>().Skip(1).Concat(Held(layer).PathItems.Cast<Ill.PageItem>())) item.Selected = true;
 
             var selected = doc.GetSelectedImages();
 
@@ -122,11 +122,13 @@ namespace CORE.Toolkit.Adobe.Ai.Tests
             path.ApplyGraphics();
             path.ApplyProperties();
             text.MatchAppearance(new AiTextPoint("a", Point3d.Origin) { Size = 30, TextColor = Color.Red });
+            text.Name = "Note";
 
             var held = Held(layer).PathItems[1];
             Assert.Equal("RGB(255,0,0) 4 RGB(0,0,255) 50", held.StrokeColor + " " + held.StrokeWidth + " " + held.FillColor + " " + held.Opacity);
             Assert.Equal(30, text.Size);
             Assert.Equal(Color.Red.ToArgb(), text.TextColor.ToArgb());
+            Assert.Equal("Ai Text Point | Note", text.ToString());
         }
 
         [Fact]
@@ -157,7 +159,7 @@ namespace CORE.Toolkit.Adobe.Ai.Tests
             Assert.Equal(new[] { 30.0, 20 }, new[] { fromBitmap.Boundary.Width, fromBitmap.Boundary.Height });
             Assert.Equal(new Point3d(0, -10, 0), copy.Boundary.Corner(0));
             Assert.Same(fromFile.ComObj, copy.ComObj);
-            Assert.Equal(new[] { 50.0, 30 }, Held(layer).RasterItems.Cast<Ill.RasterItem>().Select(r => Math.Round(r.Width, 6)));
+            Assert.Equal(new[] { 30.0, 50 }, Held(layer).RasterItems.Cast<Ill.RasterItem>().Select(r => Math.Round(r.Width, 6)));
         }
 
         [Fact]
@@ -184,9 +186,13 @@ namespace CORE.Toolkit.Adobe.Ai.Tests
             var symbol = new AiSymbol(doc.GetSymbols()[0]);
             symbol.AddToLayer(layer);
             symbol.Location = new Point3d(100, 50, 0);
+            symbol.Scale = 3;
             symbol.Scale = 2;
-            symbol.Angle = 90;
+            symbol.Angle = 45;
+            symbol.Angle = 45;
             var copy = new AiSymbol(symbol);
+            // Values set before the symbol is placed are applied when it is placed.
+            new AiSymbol(doc.GetSymbols()[1]) { Location = new Point3d(10, 10, 0), Scale = 2, Angle = 90 }.AddToLayer(layer);
 
             Assert.Same(doc.GetBrushes()[1].ComObj, new AiBrush(doc.GetBrushes()[1]).ComObj);
             Assert.Same(doc.GetGraphics()[1].ComObj, new AiGraphic(doc.GetGraphics()[1]).ComObj);
@@ -194,8 +200,10 @@ namespace CORE.Toolkit.Adobe.Ai.Tests
             Assert.Same(doc.GetGradients()[1].ComObj, new AiGradient(doc.GetGradients()[1]).ComObj);
             Assert.Equal("Ink", doc.GetSwatchNames()[2]);
             Assert.Equal(new Point3d(100, 50, 0), copy.Location);
-            Assert.Equal(new[] { 90.0, 2 }, new[] { copy.Angle, copy.Scale });
-            Assert.Equal(40, Held(layer).SymbolItems[1].Width, 6);
+            Assert.Equal(new[] { 45.0, 2 }, new[] { copy.Angle, copy.Scale });
+            Assert.Equal(40 * Math.Sqrt(2), Held(layer).SymbolItems[1].Width, 6);
+            var early = Held(layer).SymbolItems[2];
+            Assert.Equal(new[] { -20.0, 40, 60, 60 }, new[] { early.Left, early.Top, early.Width, early.Height }.Select(v => Math.Round(v, 6)));
         }
 
         [Fact]
@@ -218,9 +226,11 @@ namespace CORE.Toolkit.Adobe.Ai.Tests
             var layer = NewLayer(out _);
 
             ToIllustrator.AddText(layer, new Rectangle3d(Plane.WorldXY, 40, 20), "In a box");
+            ToIllustrator.AddText(layer, new Rectangle3d(new Plane(new Point3d(10, 20, 0), Vector3d.ZAxis), 40, 20), "Moved");
 
             var frame = Held(layer).TextFrames[1];
             Assert.Equal("1 In a box 0", frame.Kind + " " + frame.Contents + " " + Held(layer).PathItems.Count);
+            Assert.Equal(new object[] { 10.0, 40.0, 50.0, 20.0 }, (object[])Held(layer).TextFrames[2].TextPath.GeometricBounds);
             Assert.Equal(new[] { "RGB", "CMYK" }, new[] { ToIllustrator.GetIllColorSpace(1), ToIllustrator.GetIllColorSpace(2) });
         }
 

@@ -79,7 +79,8 @@ namespace CORE.Toolkit.Adobe.Ai
         public AiImage(string filePath)
         {
             this.filePath = filePath;
-            bitmap = new Bitmap(filePath);
+            // The file is read into a copy and released, so it is not kept locked.
+            using (Bitmap file = new Bitmap(filePath)) bitmap = new Bitmap(file);
             boundary = new Rectangle3d(geometry, new Interval(0, bitmap.Width), new Interval(-bitmap.Height, 0));
             isPath = true;
         }
@@ -93,7 +94,8 @@ namespace CORE.Toolkit.Adobe.Ai
         public AiImage(string filePath, Plane frame, double scale)
         {
             this.filePath = filePath;
-            bitmap = new Bitmap(filePath);
+            // The file is read into a copy and released, so it is not kept locked.
+            using (Bitmap file = new Bitmap(filePath)) bitmap = new Bitmap(file);
             geometry = new Plane(frame);
             // Size is the bitmap pixel size times scale; a 200x100 bitmap at scale 0.5 gives a 100
             // by 50 boundary hanging below the frame origin.
@@ -113,7 +115,8 @@ namespace CORE.Toolkit.Adobe.Ai
         public AiImage(string filePath, Rectangle3d rectangle, FittingMode mode)
         {
             this.filePath = filePath;
-            bitmap = new Bitmap(filePath);
+            // The file is read into a copy and released, so it is not kept locked.
+            using (Bitmap file = new Bitmap(filePath)) bitmap = new Bitmap(file);
             // The plane is rebuilt from corners 0, 1 and 3 so its X axis runs along the first edge
             // and its Y axis along the adjacent edge, giving the rotation that GetAngle reads.
             geometry = new Plane(new Plane(rectangle.Corner(0), rectangle.Corner(1), rectangle.Corner(3)));

@@ -32,7 +32,7 @@ namespace CORE.Toolkit.Adobe.Ai {
     /// </summary>
     public virtual string Name {
       get {
-        return comObj.Name;
+        return comObj == null ? name : comObj.Name;
       }
       set {
         comObj.Name = value;

@@ -12,6 +12,9 @@ namespace CORE.Toolkit.Adobe.Ai
         Point3d location = new Point3d();
         double angle = 0.0;
         double scale = 1.0;
+        // The angle and scale the placed item has now; Rotate and Resize act relative to them.
+        double placedAngle = 0.0;
+        double placedScale = 1.0;
 
         public AiSymbol() { }
 
@@ -27,6 +30,8 @@ namespace CORE.Toolkit.Adobe.Ai
             location = new Point3d(symbolObject.location);
             angle = symbolObject.angle;
             scale = symbolObject.scale;
+            placedAngle = symbolObject.placedAngle;
+            placedScale = symbolObject.placedScale;
         }
 
         virtual public object ComObj
@@ -89,8 +94,14 @@ namespace CORE.Toolkit.Adobe.Ai
 
         public void AddToLayer(AiLayer layer)
         {
-            // Each call places a new instance and replaces the one tracked here.
+            // Each call places a new instance and replaces the one tracked here; the stored scale,
+            // angle and location are applied to it.
             symbolItem = layer.ComObj.SymbolItems.Add(comObj);
+            placedAngle = 0.0;
+            placedScale = 1.0;
+            SetScale();
+            SetRotation();
+            SetLocation(location);
         }
 
         protected void SetLocation(Point3d location)
@@ -106,16 +117,23 @@ namespace CORE.Toolkit.Adobe.Ai
         protected void SetRotation()
         {
             // Before AddToLayer places the symbol, the angle is only stored and no rotation is
-            // applied.
+            // applied. Rotate is relative, so the item turns by the change from its placed angle.
             if(!(symbolItem is null))           
-                symbolItem.Rotate(angle);
+            {
+                symbolItem.Rotate(angle - placedAngle);
+                placedAngle = angle;
+            }
         }
 
         protected void SetScale()
         {
-            // Resize takes percentages, so a scale of 1.5 is passed as 150 on both axes.
+            // Resize takes percentages of the current size, so going from the placed scale 1 to 1.5
+            // passes 150 on both axes.
             if (!(symbolItem is null))           
-                symbolItem.Resize(scale * 100, scale * 100);
+            {
+                symbolItem.Resize(scale / placedScale * 100, scale / placedScale * 100);
+                placedScale = scale;
+            }
         }
 
         public override string ToString()

@@ -91,9 +91,8 @@ namespace CORE.Toolkit.Adobe.Ai
             get { return name; }
             set
             {
-                // Unlike the other setters this writes to comObj without a null check, so setting
-                // Name on a detached item throws.
-                comObj.Name = value;
+                if (comObj != null)
+                    comObj.Name = value;
                 name = value;
             }
         }

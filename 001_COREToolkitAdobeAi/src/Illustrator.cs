@@ -254,8 +254,8 @@ namespace CORE.Toolkit.Adobe.Ai
                 crvs.Add(c);
             }
             // Every sub-path of the compound path goes in as a boundary, so inner paths can become
-            // holes. Only the first resulting brep is returned.
-            Brep breps = Brep.CreatePlanarBreps(crvs, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance)[0];
+            // holes. Only the first resulting brep is returned, or null when none forms.
+            Brep breps = Brep.CreatePlanarBreps(crvs, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance)?[0];
             return breps;
         }
 
@@ -290,9 +290,9 @@ namespace CORE.Toolkit.Adobe.Ai
             knotsCount = knots.Count - 1;
             curveOut = null;
 
-            // A two-anchor path is a single segment. It becomes a straight line when both ends are
-            // corners, otherwise a cubic Bezier built from both anchors and their inner handles.
-            if (knotsCount == 1)
+            // An open two-anchor path is a single segment. It becomes a straight line when both ends
+            // are corners, otherwise a cubic Bezier built from both anchors and their inner handles.
+            if (knotsCount == 1 && !isClosed)
             {
                 Point3d[] ptSet = { knots[0], outKnots[0], knotsIn[knotsCount], knots[knotsCount] };
                 bool corner1 = pointTypes[0] == PointType.Corner;

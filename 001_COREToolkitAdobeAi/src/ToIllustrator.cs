@@ -209,10 +209,11 @@ namespace CORE.Toolkit.Adobe.Ai
         }
         public static dynamic AddPath(this AiLayer layer, Rectangle3d rect)
         {
-            // The arguments are top, left, width, height, and Y.Max is used as the top edge.
+            // The arguments are top, left, width, height; the top-left corner 3 gives the top edge
+            // and the left edge in world coordinates.
             dynamic path = layer.ComObj.PathItems.Rectangle(
-                rect.Y.Max,
-                rect.X.Min,
+                rect.Corner(3).Y,
+                rect.Corner(3).X,
                 rect.Width,
                 rect.Height
                 );
@@ -435,9 +436,9 @@ namespace CORE.Toolkit.Adobe.Ai
             placedItem.Embed();
 
             int count = layer.ComObj.RasterItems.Count;
-            // COM collections are 1-based, so index Count is the last raster item on the layer,
-            // and that one is returned as the embedded image.
-            dynamic placedItem2 = layer.ComObj.RasterItems[count];
+            // COM collections are 1-based and run from front to back; the embedded image takes the
+            // placed item's place in front, so index 1 is returned.
+            dynamic placedItem2 = layer.ComObj.RasterItems[1];
             return placedItem2;
         }
     }

@@ -1,8 +1,10 @@
 using Rhino.Geometry;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Web;
 
 namespace CORE.Toolkit.Adobe.Ai
 {
@@ -16,7 +18,7 @@ namespace CORE.Toolkit.Adobe.Ai
             // the document gets a readable name.
             if (path.Name != "Unnamed")
             {
-                str.AppendLine(parent + ".name = '" + path.Name+ "';");
+                str.AppendLine(parent + ".name = '" + HttpUtility.JavaScriptStringEncode(path.Name) + "';");
 
             }
             else
@@ -26,7 +28,7 @@ namespace CORE.Toolkit.Adobe.Ai
             }
 
             // Opacity is stored as a fraction but written as a percentage, so 0.5 becomes 50.
-            str.AppendLine(parent + ".opacity = '" + Math.Round(path.Opacity * 100, Illustrator.Digits) + "';");
+            str.AppendLine(parent + ".opacity = '" + Math.Round(path.Opacity * 100, Illustrator.Digits).ToString(CultureInfo.InvariantCulture) + "';");
 
 
 
@@ -48,7 +50,7 @@ namespace CORE.Toolkit.Adobe.Ai
                 str.AppendLine(target + ".stroked = true;");
                 str.AppendLine(ToAiScript.ToScript(input.StrokeColor, "illStrokeClr"));
                 str.AppendLine(target + ".strokeColor = illStrokeClr;");
-                str.AppendLine(target + ".strokeWidth = " + input.Width + ";");
+                str.AppendLine(target + ".strokeWidth = " + input.Width.ToString(CultureInfo.InvariantCulture) + ";");
                 str.AppendLine(target + ".strokeDashes = " + PatternToScript(input.Pattern) + ";");
 
                 return str.ToString();
@@ -64,9 +66,9 @@ namespace CORE.Toolkit.Adobe.Ai
 
         public static string PatternToScript(List<double> pattern)
         {
-            // The numbers are joined with the current culture's default formatting to build the
-            // dash array for the script.
-            var script = "[" + string.Join<double>(",", (IEnumerable<double>)pattern.ToArray()) + "]";
+            // The numbers are joined in the invariant culture's formatting, as the script reads
+            // them, to build the dash array for the script.
+            var script = "[" + string.Join(",", pattern.Select(n => n.ToString(CultureInfo.InvariantCulture))) + "]";
             return script;
         }
 
@@ -187,7 +189,7 @@ namespace CORE.Toolkit.Adobe.Ai
                 case AiPath.GeometryTypes.Line:
 
                     str.AppendLine(ToAiScript.AddPath(layer));
-                    str.AppendLine(ToAiScript.ToScript(path.Geometry.ToNurbsCurve()));
+                    str.AppendLine(ToAiScript.ToScript(new Line(path.Geometry.PointAtStart, path.Geometry.PointAtEnd)));
                     
                     break;
                 case AiPath.GeometryTypes.Polyline:
@@ -223,7 +225,7 @@ namespace CORE.Toolkit.Adobe.Ai
 
             str.AppendLine("");
             str.Append("var illDocument = app.documents.getByName(\"");
-            str.Append(input.Name);
+            str.Append(HttpUtility.JavaScriptStringEncode(input.Name));
             str.Append("\");");
             return str.ToString();
         }
@@ -234,7 +236,7 @@ namespace CORE.Toolkit.Adobe.Ai
 
             str.AppendLine("");
             str.Append("var illLayer = illDocument.layers.getByName(\"");
-            str.Append(input.Name);
+            str.Append(HttpUtility.JavaScriptStringEncode(input.Name));
             str.Append("\");");
             str.AppendLine(" ");
             str.AppendLine("var illPaths = illLayer.pathItems;");
@@ -299,8 +301,8 @@ namespace CORE.Toolkit.Adobe.Ai
         public static string ToScriptCoord(this Point3d input)
         {
             var str = new StringBuilder("new Array(");
-            str.Append(Math.Round(input.X, Illustrator.Digits) + ",");
-            str.Append(Math.Round(input.Y, Illustrator.Digits) + ")");
+            str.Append(Math.Round(input.X, Illustrator.Digits).ToString(CultureInfo.InvariantCulture) + ",");
+            str.Append(Math.Round(input.Y, Illustrator.Digits).ToString(CultureInfo.InvariantCulture) + ")");
             return str.ToString();
 
         }
@@ -354,10 +356,10 @@ namespace CORE.Toolkit.Adobe.Ai
             // The ellipse call is given the top edge first and then the left edge of the bounding
             // square. For centre (10, 5) and radius 2 this gives top 7, left 8, width 4 and height
             // 4.
-            str.Append(Math.Round(input.Center.Y + input.Radius, Illustrator.Digits) + ", ");
-            str.Append(Math.Round(input.Center.X - input.Radius, Illustrator.Digits) + ", ");
-            str.Append(Math.Round(input.Radius * 2, Illustrator.Digits) + ", ");
-            str.Append(Math.Round(input.Radius * 2, Illustrator.Digits) + ", ");
+            str.Append(Math.Round(input.Center.Y + input.Radius, Illustrator.Digits).ToString(CultureInfo.InvariantCulture) + ", ");
+            str.Append(Math.Round(input.Center.X - input.Radius, Illustrator.Digits).ToString(CultureInfo.InvariantCulture) + ", ");
+            str.Append(Math.Round(input.Radius * 2, Illustrator.Digits).ToString(CultureInfo.InvariantCulture) + ", ");
+            str.Append(Math.Round(input.Radius * 2, Illustrator.Digits).ToString(CultureInfo.InvariantCulture) + ", ");
             str.Append("false, true);");
 
 
@@ -373,17 +375,17 @@ namespace CORE.Toolkit.Adobe.Ai
             
             // Radius1 sets the top edge and the height, and Radius2 sets the left edge and the
             // width, all measured from the plane origin.
-            str.Append(Math.Round(input.Plane.Origin.Y + input.Radius1, Illustrator.Digits) + ", ");
-            str.Append(Math.Round(input.Plane.Origin.X - input.Radius2, Illustrator.Digits) + ", ");
-            str.Append(Math.Round(input.Radius2 * 2, Illustrator.Digits) + ", ");
-            str.Append(Math.Round(input.Radius1 * 2, Illustrator.Digits) + ", ");
+            str.Append(Math.Round(input.Plane.Origin.Y + input.Radius1, Illustrator.Digits).ToString(CultureInfo.InvariantCulture) + ", ");
+            str.Append(Math.Round(input.Plane.Origin.X - input.Radius2, Illustrator.Digits).ToString(CultureInfo.InvariantCulture) + ", ");
+            str.Append(Math.Round(input.Radius2 * 2, Illustrator.Digits).ToString(CultureInfo.InvariantCulture) + ", ");
+            str.Append(Math.Round(input.Radius1 * 2, Illustrator.Digits).ToString(CultureInfo.InvariantCulture) + ", ");
             str.Append("false, true);");
 
             // This is the angle from the plane X axis to world Y, measured in the XY plane and
             // turned from radians to degrees. The item is then rotated by the negated angle.
             double angle = (Vector3d.VectorAngle(input.Plane.XAxis, Vector3d.YAxis, Plane.WorldXY) / Math.PI) * 180;
 
-            str.Append("illPath.rotate(" + (-angle) + ", true, false, false, false);");
+            str.Append("illPath.rotate(" + (-angle).ToString(CultureInfo.InvariantCulture) + ", true, false, false, false);");
 
             return str.ToString();
         }

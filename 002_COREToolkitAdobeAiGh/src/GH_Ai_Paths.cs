@@ -90,14 +90,16 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
                 
                 // The new paths are taken to be the last ones on the layer. All earlier entries
                 // are trimmed so only the newly added tail remains. For example, 10 paths with
-                // ccnt 3 keeps indices 7 to 9.
-                List<AiPath> cpts = alayer.GetPaths();
+                // ccnt 3 keeps indices 7 to 9. GetPaths lists the compound paths after the plain
+                // ones, so they are left out here.
+                List<AiPath> cpts = alayer.GetPaths().FindAll(p => p.PathType != AiPath.PathTypes.Compound);
                 List<AiPath> cptscompound = alayer.GetCompoundPaths();
                 cpts.RemoveRange(0, cpts.Count - ccnt);
                 cptscompound.RemoveRange(0, cptscompound.Count - cnt);
 
                 // The counters are reused as cursors to rebuild the input order. Each compound
-                // path takes the next compound and every other type takes the next plain path.
+                // path takes the next compound, an empty path draws nothing and is given back as it
+                // came, and every other type takes the next plain path.
                 cnt = 0; ccnt = 0;
                 foreach (AiPath.PathTypes pt in atype)
                 {
@@ -105,6 +107,10 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
                     {
                         rpaths.Add(cptscompound[cnt]);
                         cnt += 1;
+                    }
+                    else if (pt == AiPath.PathTypes.None)
+                    {
+                        rpaths.Add(apaths[rpaths.Count]);
                     }
                     else
                     {

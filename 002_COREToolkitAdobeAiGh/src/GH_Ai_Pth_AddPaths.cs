@@ -108,13 +108,17 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
                 compCount = 0;
                 pathCount = 0;
                 // Takes each entry from the matching list, so the output order follows the input
-                // order.
+                // order. An empty path draws nothing, so it is given back as it came.
                 foreach (var p in order)
                 {
                     if (p == AiPath.PathTypes.Compound)
                     {
                         paths.Add(compAdd[compCount]);
                         compCount++;
+                    }
+                    else if (p == AiPath.PathTypes.None)
+                    {
+                        paths.Add(allpaths[paths.Count]);
                     }
                     else
                     {

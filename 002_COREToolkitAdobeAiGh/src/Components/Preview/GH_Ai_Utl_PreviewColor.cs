@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -93,8 +94,8 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
                     // gives a 60x25 swatch.
                     var bounds = new RectangleF((int)this.Bounds.X, (int)this.Bounds.Y, (int)this.Bounds.Width, (int)this.Bounds.Height);
                     bounds.Inflate(-borderThickness, -borderThickness);
-                    graphics.FillRectangle(new SolidBrush(docObject.color), bounds);
-                    graphics.DrawRectangle(new Pen(Color.Black), bounds.X, bounds.Y, bounds.Width, bounds.Height);
+                    using (var brush = new SolidBrush(docObject.color)) graphics.FillRectangle(brush, bounds);
+                    using (var pen = new Pen(Color.Black)) graphics.DrawRectangle(pen, bounds.X, bounds.Y, bounds.Width, bounds.Height);
                 }
             }
         }
@@ -178,10 +179,12 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
             this.color = Color.Transparent;
             if (!m_data.IsEmpty)
             {
-                // The first item can be a null placeholder; the preview then stays transparent.
-                if (this.m_data.get_DataList(0)[0] != null)
+                // The first item of the first branch that holds any can be a null placeholder; the
+                // preview then stays transparent.
+                var first = this.m_data.Branches.FirstOrDefault(b => b.Count > 0);
+                if (first != null && first[0] != null)
                 {
-                    color = ((GH_Colour)this.m_data.get_DataList(0)[0]).Value;
+                    color = ((GH_Colour)first[0]).Value;
                 }
             }
         }

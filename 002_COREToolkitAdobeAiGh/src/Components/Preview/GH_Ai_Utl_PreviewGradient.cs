@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
@@ -162,6 +163,12 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
                 if (owner.colors.Count > 0)
                 {
                     ColorBlend blend = new ColorBlend ();
+                    // The blend takes positions from 0 to 1 in rising order, so each position is
+                    // held to that range and the stops are sorted by it.
+                    var stops = twists.Select((t, i) => new { Position = Math.Min(Math.Max(t, 0f), 1f), Color = colors[i] })
+                        .OrderBy(stop => stop.Position).ToList();
+                    twists.Clear(); twists.AddRange(stops.Select(stop => stop.Position));
+                    colors.Clear(); colors.AddRange(stops.Select(stop => stop.Color));
                     // Positions are expected to rise from 0 to 1. If the first is above 0, a copy
                     // of the first colour is added at 0, so the left edge is solid.
                     if (twists[0] > 0)
@@ -184,6 +191,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
                 }
 
                 graphics.FillRectangle(linearGradientBrush, rect);
+                linearGradientBrush.Dispose();
                 stringFormat.Dispose();
             }
         }
