@@ -33,6 +33,11 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         {
             var source = new Param_GenericObject();
             source.SetPersistentData(values);
+            return Preview(def, param, x, y, source);
+        }
+
+        static T Preview<T>(Definition def, T param, float x, float y, IGH_Param source) where T : IGH_Param
+        {
             def.Document.AddObject(source, false);
             def.Document.AddObject(param, false);
             param.AddSource(source);
@@ -154,11 +159,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
             var tree = new Param_Colour();
             tree.PersistentData.EnsurePath(new GH_Path(0));
             tree.PersistentData.Append(new GH_Colour(Color.Blue), new GH_Path(1));
-            def.Document.AddObject(tree, false);
-            var later = new GH_Ai_Utl_PreviewColor();
-            def.Document.AddObject(later, false);
-            later.AddSource(tree);
-            later.Attributes.Pivot = new PointF(100, 100);
+            Preview(def, new GH_Ai_Utl_PreviewColor(), 100, 100, tree);
             def.Solve();
             var canvas = Canvas(def);
             Assert.Equal(Color.Red.ToArgb(), canvas.GetPixel(135, 17).ToArgb());

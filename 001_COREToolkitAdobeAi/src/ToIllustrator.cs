@@ -435,7 +435,6 @@ namespace CORE.Toolkit.Adobe.Ai
             // no longer what gets returned.
             placedItem.Embed();
 
-            int count = layer.ComObj.RasterItems.Count;
             // COM collections are 1-based and run from front to back; the embedded image takes the
             // placed item's place in front, so index 1 is returned.
             dynamic placedItem2 = layer.ComObj.RasterItems[1];
