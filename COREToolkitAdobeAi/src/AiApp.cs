@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 
 namespace CORE.Toolkit.Adobe.Ai
 {
@@ -118,7 +119,7 @@ namespace CORE.Toolkit.Adobe.Ai
     {
       try
       {
-        Marshal2.GetActiveObject("Illustrator.Application");
+        Marshal.GetActiveObject("Illustrator.Application");
       }
       catch
       {

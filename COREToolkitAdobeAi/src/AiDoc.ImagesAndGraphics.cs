@@ -4,13 +4,6 @@ using System.Collections.Generic;
 using Rhino;
 using Rhino.Geometry;
 
-using COM = System.Runtime.InteropServices.Marshal;
-
-using Type = System.Type;
-
-using RType = Rhino.DocObjects.ObjectType;
-
-
 
 namespace CORE.Toolkit.Adobe.Ai
 {
