@@ -11,12 +11,12 @@ namespace CORE.Toolkit.Adobe.Ai
   public class AiApp
   {
     public dynamic comObj = null;
-    string Illustrator = "Illustrator.Application";
+    string progId = "Illustrator.Application";
     public AiApp()
     {
       // If the ProgID is not registered, CreateObject throws, so construction fails rather than
       // leaving comObj null.
-      this.comObj = Microsoft.VisualBasic.Interaction.CreateObject(Illustrator);
+      this.comObj = Microsoft.VisualBasic.Interaction.CreateObject(progId);
     }
 
     public virtual dynamic ComObj
@@ -68,7 +68,7 @@ namespace CORE.Toolkit.Adobe.Ai
     public AiDoc DocumentFromFile(string path)
     {
       AiDoc doc = new AiDoc();
-      ((AiDoc)doc).ComObj = this.ComObj.Open(path);
+      doc.ComObj = this.ComObj.Open(path);
       return doc; 
     }
 

@@ -12,10 +12,10 @@ namespace CORE.Toolkit.Adobe.Ai
         {
             try
             {
-                int artboardindex = doc.ComObj.Artboards.GetActiveArtboardIndex();
+                int activeIndex = doc.ComObj.Artboards.GetActiveArtboardIndex();
                 // Takes the artboard after the active one; if none exists past it, the throw drops
                 // to the catch, which adds a 100 x 100 board instead.
-                comObj = doc.ComObj.Artboards[artboardindex + 1];
+                comObj = doc.ComObj.Artboards[activeIndex + 1];
             }
             catch
             {
@@ -76,8 +76,7 @@ namespace CORE.Toolkit.Adobe.Ai
             get { return Illustrator.GetArtboardBoundary(comObj); }
             set 
             { 
-                object bounds = ToIllustrator.ToIllRectArray(value);
-                comObj.ArtboardRect = bounds; 
+                comObj.ArtboardRect = ToIllustrator.ToIllRectArray(value);
             }
         }
 

@@ -1,4 +1,3 @@
-#nullable enable
 using System.Collections.Generic;
 
 namespace CORE.Toolkit.Adobe.Ai
@@ -19,16 +18,15 @@ namespace CORE.Toolkit.Adobe.Ai
 
 		public List<AiBrush> GetBrushes()
 		{
-			List<AiBrush> brushlist = new();
+			List<AiBrush> brushes = new();
 			for (int i = 0; i < comObj.Brushes.Count; i++)
 			{
-				object brsh = comObj.Brushes[i + 1];
-				AiBrush aibrush = new();
+				AiBrush brush = new();
 				// Each wrapper holds the live automation object, not a copy.
-				aibrush.ComObj = brsh;
-				brushlist.Add(aibrush);
+				brush.ComObj = comObj.Brushes[i + 1];
+				brushes.Add(brush);
 			}
-			return brushlist;
+			return brushes;
 		}
 
 		public int GetSwatchCount()

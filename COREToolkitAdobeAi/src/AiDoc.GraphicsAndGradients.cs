@@ -13,11 +13,9 @@ namespace CORE.Toolkit.Adobe.Ai
             // empty document yields an empty list.
             for (int i = 1; i < comObj.GraphicStyles.Count + 1; i++)
             {
-                object graphicStyleObj = comObj.GraphicStyles[i];
-                
                 AiGraphic graphic = new AiGraphic();
                 
-                graphic.ComObj = graphicStyleObj;
+                graphic.ComObj = comObj.GraphicStyles[i];
                 
                 graphics.Add(graphic);
             }
@@ -27,9 +25,7 @@ namespace CORE.Toolkit.Adobe.Ai
 
         public int GetGradientCount()
         {
-            int count = comObj.Gradients.Count;
-
-            return count;
+            return comObj.Gradients.Count;
         }
 
         public List<string> GetGradientNames()
@@ -54,12 +50,10 @@ namespace CORE.Toolkit.Adobe.Ai
 
             for (int i = 1; i < comObj.Gradients.Count + 1; i++)
             {
-                object gradientObj = comObj.Gradients[i];
-
                 AiGradient gradient = new AiGradient();
                 
                 // Each wrapper holds the live automation object rather than a copy.
-                gradient.ComObj = gradientObj;
+                gradient.ComObj = comObj.Gradients[i];
                 
                 gradients.Add(gradient);
             }

@@ -9,28 +9,27 @@ namespace CORE.Toolkit.Adobe.Ai
         /// Drops only the last dot-separated part, so "logo.v2.ai" becomes "logo.v2". A name with
         /// no dot is returned unchanged.
         /// </summary>
-        string CleanPath()
+        string NameWithoutExtension()
         {
             var str = Name;
-            var arr_name = str.Split(new char[1] { '.' });
-            if (arr_name.Count() > 1)
-                arr_name = arr_name.Take(arr_name.Count() - 1).ToArray();
-            str = string.Join(".", arr_name);
+            var parts = str.Split(new char[1] { '.' });
+            if (parts.Count() > 1)
+                parts = parts.Take(parts.Count() - 1).ToArray();
+            str = string.Join(".", parts);
             return str;
         }
         /// <summary>
         /// An empty name falls back to the document name without its last extension; no extension
         /// is added here, so the exported file name carries only what the caller passed or what
-        /// CleanPath returns.
+        /// NameWithoutExtension returns.
         /// </summary>
         string FullFilePath(string path, string name)
         {
             var fileName = name;
             if (name == string.Empty)
-                fileName = CleanPath();
+                fileName = NameWithoutExtension();
 
-            var fullPath = path + "\\" + fileName;
-            return fullPath;
+            return path + "\\" + fileName;
         }
 
 

@@ -8,7 +8,7 @@ namespace CORE.Toolkit.Adobe.Ai
 		public object FindLayer(string name)
 		{
 			object result = null;
-			foreach (dynamic item in ((dynamic)ComObj).Layers)
+			foreach (dynamic item in ComObj.Layers)
 			{
 				// No break, so duplicate names return the last match; null when none match.
 				if (item.Name == name)
@@ -21,67 +21,67 @@ namespace CORE.Toolkit.Adobe.Ai
 
 		public void ClearLayers()
 		{
-			int num = ((dynamic)ComObj).Layers.Count;
-			for (int i = 1; i < num; i++)
+			int count = ComObj.Layers.Count;
+			for (int i = 1; i < count; i++)
 			{
 				// Index 2 is reused on every pass because Illustrator collections are 1-based and
 				// shift down after each delete; the loop runs Count - 1 times, leaving only the
 				// first layer.
-				dynamic val = ((dynamic)ComObj).Layers[2];
-				val.Delete();
+				dynamic layer = ComObj.Layers[2];
+				layer.Delete();
 			}
 		}
 
 		public List<AiLayer> GetLayers()
 		{
-			List<AiLayer> list = new List<AiLayer>();
-			List<AiLayer> list2 = new List<AiLayer>();
-			foreach (dynamic item in ((dynamic)ComObj).Layers)
+			List<AiLayer> layers = new List<AiLayer>();
+			List<AiLayer> stack = new List<AiLayer>();
+			foreach (dynamic item in ComObj.Layers)
 			{
-				AiLayer aiLayer = new AiLayer();
-				aiLayer.ComObj = item;
-				list2.Add(aiLayer);
+				AiLayer layer = new AiLayer();
+				layer.ComObj = item;
+				stack.Add(layer);
 			}
 			// Reversed so the end of the list acts as a stack top: layers come out in document
 			// order, depth-first. Sublayers are pushed in reverse too, so siblings keep their order.
-			list2.Reverse();
-			while (list2.Count > 0)
+			stack.Reverse();
+			while (stack.Count > 0)
 			{
-				AiLayer aiLayer2 = list2[list2.Count - 1];
-				if (((dynamic)aiLayer2.ComObj).Layers.Count <= 0)
+				AiLayer current = stack[stack.Count - 1];
+				if (current.ComObj.Layers.Count <= 0)
 				{
-					list.Add(aiLayer2);
-					list2.RemoveAt(list2.Count - 1);
+					layers.Add(current);
+					stack.RemoveAt(stack.Count - 1);
 				}
 				else
 				{
-					list.Add(aiLayer2);
-					list2.RemoveAt(list2.Count - 1);
-					int top = list2.Count;
-					foreach (dynamic item2 in ((dynamic)aiLayer2.ComObj).Layers)
+					layers.Add(current);
+					stack.RemoveAt(stack.Count - 1);
+					int top = stack.Count;
+					foreach (dynamic subItem in current.ComObj.Layers)
 					{
-						AiLayer aiLayer3 = new AiLayer();
-						aiLayer3.ComObj = item2;
-						list2.Insert(top, aiLayer3);
+						AiLayer subLayer = new AiLayer();
+						subLayer.ComObj = subItem;
+						stack.Insert(top, subLayer);
 					}
 				}
 			}
-			return list;
+			return layers;
 		}
 
 		public List<string> GetLayerNames()
 		{
-			List<string> list = new List<string>();
-			foreach (dynamic item in ((dynamic)ComObj).Layers)
+			List<string> names = new List<string>();
+			foreach (dynamic item in ComObj.Layers)
 			{
-				list.Add(item.Name);
+				names.Add(item.Name);
 			}
-			return list;
+			return names;
 		}
 
 		public int GetSymbolCount()
 		{
-			return ((dynamic)comObj).Symbols.Count;
+			return comObj.Symbols.Count;
 		}
 	}
 }

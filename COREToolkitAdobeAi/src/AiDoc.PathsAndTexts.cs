@@ -10,63 +10,63 @@ namespace CORE.Toolkit.Adobe.Ai
         /// <returns>List of paths.</returns>
         public List<AiPath> GetPaths()
         {
-            List<AiPath> list = new List<AiPath>();
+            List<AiPath> paths = new List<AiPath>();
 
-            foreach (var p in ComObj.PathItems)
+            foreach (var item in ComObj.PathItems)
             {
                 // A path with exactly one point is wrapped as a point path; every other count,
                 // including zero, becomes a curve.
-                if (p.PathPoints.Count == 1)
+                if (item.PathPoints.Count == 1)
                 {
-                    AiPathPoint acp = new AiPathPoint();
-                    acp.ComObj = p;
-                    list.Add(acp);
+                    AiPathPoint point = new AiPathPoint();
+                    point.ComObj = item;
+                    paths.Add(point);
                 }
                 else
                 {
-                    AiPathCurve acc = new AiPathCurve();
-                    acc.ComObj = p;
-                    list.Add(acc);
+                    AiPathCurve curve = new AiPathCurve();
+                    curve.ComObj = item;
+                    paths.Add(curve);
                 }
             }
 
             // Compound paths are appended after all plain paths, so the list always holds plain
             // paths first.
-            foreach (var cp in comObj.CompoundPathItems)
+            foreach (var item in comObj.CompoundPathItems)
             {
-                AiPathCompound acp = new AiPathCompound();
-                acp.ComObj = cp;
-                list.Add(acp);
+                AiPathCompound compound = new AiPathCompound();
+                compound.ComObj = item;
+                paths.Add(compound);
             }
 
-            return list;
+            return paths;
         }
 
         public List<AiPath> GetSelectedPaths()
         {
-            List<AiPath> list = new List<AiPath>();
+            List<AiPath> paths = new List<AiPath>();
 
             // Selection is read as an object array, and null entries in it are skipped rather than
             // wrapped.
-            foreach (dynamic p in ((object[])ComObj.Selection))
+            foreach (dynamic item in ((object[])ComObj.Selection))
             {
                 // Selected items are wrapped as GetPaths wraps them, told apart by their type;
                 // items that are no path are skipped.
-                if (p != null && p.Typename == "PathItem")
+                if (item != null && item.Typename == "PathItem")
                 {
-                    AiPath acc = p.PathPoints.Count == 1 ? new AiPathPoint() : new AiPathCurve();
-                    acc.ComObj = p;
-                    list.Add(acc);
+                    AiPath path = item.PathPoints.Count == 1 ? new AiPathPoint() : new AiPathCurve();
+                    path.ComObj = item;
+                    paths.Add(path);
                 }
-                else if (p != null && p.Typename == "CompoundPathItem")
+                else if (item != null && item.Typename == "CompoundPathItem")
                 {
-                    AiPathCompound acp = new AiPathCompound();
-                    acp.ComObj = p;
-                    list.Add(acp);
+                    AiPathCompound compound = new AiPathCompound();
+                    compound.ComObj = item;
+                    paths.Add(compound);
                 }
             }
 
-            return list;
+            return paths;
         }
 
         /// <summary>
@@ -75,87 +75,87 @@ namespace CORE.Toolkit.Adobe.Ai
         /// <returns>List of texts.</returns>
         public List<AiText> GetTexts()
         {
-            List<AiText> list = new List<AiText>();
+            List<AiText> texts = new List<AiText>();
 
             // Count is read from the document again on every pass of the loop.
             for (int i = 0; i < ComObj.TextFrames.Count; i++)
             {
                 // Automation collections are indexed from 1, so the zero-based loop counter is
                 // shifted by one when reading a frame.
-                var t = ComObj.TextFrames[i + 1];
+                var frame = ComObj.TextFrames[i + 1];
                 // Kind 0 becomes point text, 1 area text and 2 path text; a frame of any other
                 // kind is left out of the list.
-                switch ((int)t.Kind)
+                switch ((int)frame.Kind)
                 {
-                    case 0:
+                    case (int)Illustrator.TextType.PointText:
                         {
-                            AiTextPoint atp = new AiTextPoint();
-                            atp.ComObj = t;
-                            list.Add(atp);
+                            AiTextPoint text = new AiTextPoint();
+                            text.ComObj = frame;
+                            texts.Add(text);
                             break;
                         }
 
-                    case 1:
+                    case (int)Illustrator.TextType.AreaText:
                         {
-                            AiTextArea atp = new AiTextArea();
-                            atp.ComObj = t;
-                            list.Add(atp);
+                            AiTextArea text = new AiTextArea();
+                            text.ComObj = frame;
+                            texts.Add(text);
                             break;
                         }
 
-                    case 2:
+                    case (int)Illustrator.TextType.PathText:
                         {
-                            AiTextCurve atp = new AiTextCurve();
-                            atp.ComObj = t;
-                            list.Add(atp);
+                            AiTextCurve text = new AiTextCurve();
+                            text.ComObj = frame;
+                            texts.Add(text);
                             break;
                         }
                 }
             }
-            return list;
+            return texts;
         }
 
         public List<AiText> GetSelectedTexts()
         {
-            List<AiText> list = new List<AiText>();
+            List<AiText> texts = new List<AiText>();
 
-            foreach (dynamic p in ((object[])ComObj.Selection))
+            foreach (dynamic item in ((object[])ComObj.Selection))
             {
                 // Only text frames have a Kind; other selected items are skipped.
-                if (p != null && p.Typename == "TextFrame")
+                if (item != null && item.Typename == "TextFrame")
                 {
                     // Selected items use the same Kind mapping as GetTexts, and items of any other
                     // kind are not added.
-                    switch ((int)p.Kind)
+                    switch ((int)item.Kind)
                     {
-                        case 0:
+                        case (int)Illustrator.TextType.PointText:
                             {
-                                AiTextPoint atp = new AiTextPoint();
-                                atp.ComObj = p;
-                                list.Add(atp);
+                                AiTextPoint text = new AiTextPoint();
+                                text.ComObj = item;
+                                texts.Add(text);
                                 break;
                             }
 
-                        case 1:
+                        case (int)Illustrator.TextType.AreaText:
                             {
-                                AiTextArea atp = new AiTextArea();
-                                atp.ComObj = p;
-                                list.Add(atp);
+                                AiTextArea text = new AiTextArea();
+                                text.ComObj = item;
+                                texts.Add(text);
                                 break;
                             }
 
-                        case 2:
+                        case (int)Illustrator.TextType.PathText:
                             {
-                                AiTextCurve atp = new AiTextCurve();
-                                atp.ComObj = p;
-                                list.Add(atp);
+                                AiTextCurve text = new AiTextCurve();
+                                text.ComObj = item;
+                                texts.Add(text);
                                 break;
                             }
                     }
                 }
             }
 
-            return list;
+            return texts;
         }
     }
 }

@@ -11,7 +11,7 @@ namespace CORE.Toolkit.Adobe.Ai
         /// </summary>
         public List<AiSwatch> GetSwatches()
         {
-            List<AiSwatch> list = new List<AiSwatch>();
+            List<AiSwatch> swatches = new List<AiSwatch>();
             // Automation collections are 1-based, so the loop runs 0..Count-1 and indexes i + 1;
             // with three swatches it reads items 1, 2 and 3. Count is re-read through late binding
             // on every pass.
@@ -19,9 +19,9 @@ namespace CORE.Toolkit.Adobe.Ai
             {
                 AiSwatch swatch = new AiSwatch();
                 swatch.ComObj = this.comObj.Swatches[i + 1];
-                list.Add(swatch);
+                swatches.Add(swatch);
             }
-            return list;
+            return swatches;
         }
 
         public int GetPatternCount()
@@ -31,28 +31,27 @@ namespace CORE.Toolkit.Adobe.Ai
 
         public List<string> GetPatternNames()
         {
-            List<string> list = new List<string>();
+            List<string> names = new List<string>();
             for (int i = 0; i < this.comObj.Patterns.Count; i++)
             {
                 // Each name is read while looping, so the list follows the document's current
                 // pattern order.
-                list.Add(this.comObj.Patterns[i + 1].Name);
+                names.Add(this.comObj.Patterns[i + 1].Name);
             }
-            return list;
+            return names;
         }
 
         public List<AiPattern> GetPatterns()
         {
-            List<AiPattern> list = new List<AiPattern>();
+            List<AiPattern> patterns = new List<AiPattern>();
             for (int i = 0; i < this.comObj.Patterns.Count; i++)
             {
-                AiPattern ai = new AiPattern();
+                AiPattern pattern = new AiPattern();
                 // Each wrapper holds the live automation object, not a copy.
-                object obj = this.comObj.Patterns[i + 1];
-                ai.ComObj = obj;
-                list.Add(ai);
+                pattern.ComObj = this.comObj.Patterns[i + 1];
+                patterns.Add(pattern);
             }
-            return list;
+            return patterns;
         }
     }
 }

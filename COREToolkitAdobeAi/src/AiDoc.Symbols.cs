@@ -51,8 +51,7 @@ namespace CORE.Toolkit.Adobe.Ai
 
         public int GetBrushCount()
         {
-            int count = comObj.Brushes.Count;
-            return count;
+            return comObj.Brushes.Count;
         }
 
     }

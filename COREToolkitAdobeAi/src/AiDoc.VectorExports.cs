@@ -10,14 +10,14 @@ namespace CORE.Toolkit.Adobe.Ai
             var filePath = FullFilePath(path, name);
             // The options object is created by ProgID and bound dynamically, so property names are
             // resolved only at run time.
-            dynamic ac = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.ExportOptionsAutoCAD");
-            ac.ConvertTextToOutlines = outline;
-            ac.ExportFileFormat = AutoCADExportFileFormat.DXF;
-            ac.ExportOption = AutoCADExportOption.MaximumEditability;
-            ac.RasterFormat = AutoCADRasterFormat.RasterPNG;
+            dynamic exportAutoCad = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.ExportOptionsAutoCAD");
+            exportAutoCad.ConvertTextToOutlines = outline;
+            exportAutoCad.ExportFileFormat = AutoCADExportFileFormat.DXF;
+            exportAutoCad.ExportOption = AutoCADExportOption.MaximumEditability;
+            exportAutoCad.RasterFormat = AutoCADRasterFormat.RasterPNG;
             // This cast relies on AiDoc.Units values lining up numerically with AutoCADUnit.
-            ac.Unit = (AutoCADUnit)units;
-            comObj.Export(filePath, ExportType.AutoCAD, ac);
+            exportAutoCad.Unit = (AutoCADUnit)units;
+            comObj.Export(filePath, ExportType.AutoCAD, exportAutoCad);
         }
 
         public void ExportSVG(string path, string name, int precision, bool embedRaster, bool saveMultipleArtboards, string[] artboards = null)
@@ -27,14 +27,14 @@ namespace CORE.Toolkit.Adobe.Ai
             if (precision<1)  precision = 1;
             if (precision >7)  precision = 7;
 
-            dynamic svg = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.ExportOptionsSVG");
-            svg.CoordinatePrecision = precision;
-            svg.EmbedRasterImages = embedRaster;
-            svg.SaveMultipleArtboards = saveMultipleArtboards;
+            dynamic exportSVG = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.ExportOptionsSVG");
+            exportSVG.CoordinatePrecision = precision;
+            exportSVG.EmbedRasterImages = embedRaster;
+            exportSVG.SaveMultipleArtboards = saveMultipleArtboards;
             // Artboard entries are joined with commas, so {"1","3"} becomes "1,3". When null, the
             // range is left unset.
-            if (artboards!=null) svg.ArtboardRange = string.Join(",",artboards);
-            comObj.Export(filePath, ExportType.SVG, svg);
+            if (artboards!=null) exportSVG.ArtboardRange = string.Join(",",artboards);
+            comObj.Export(filePath, ExportType.SVG, exportSVG);
         }
 
         public object FindArtboard(string name)

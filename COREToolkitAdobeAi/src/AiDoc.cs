@@ -48,7 +48,7 @@ namespace CORE.Toolkit.Adobe.Ai
             catch
             {
                 // if no document was created, create one
-                comObj = IllustratorApp.ComObj.Documents.Add(1);
+                comObj = IllustratorApp.ComObj.Documents.Add(Illustrator.DocumentColorSpace.RGB);
             }
 
             name = comObj.Name;
@@ -69,7 +69,7 @@ namespace CORE.Toolkit.Adobe.Ai
                     dynamic docPreset = Microsoft.VisualBasic.Interaction.CreateObject("Illustrator.DocumentPreset");
 
                     docPreset.DocumentTitle = name;
-                    docPreset.DocumentColorSpace = 1;         // color space: RGB = 1
+                    docPreset.DocumentColorSpace = Illustrator.DocumentColorSpace.RGB;
 
                     // Any failure while finding or creating the preset document ends up in the
                     // catch, which adds a plain document, so the requested title may not be kept.
@@ -79,7 +79,7 @@ namespace CORE.Toolkit.Adobe.Ai
             catch
             {
                 // create new Ai Document
-                comObj = IllustratorApp.ComObj.Documents.Add(1);
+                comObj = IllustratorApp.ComObj.Documents.Add(Illustrator.DocumentColorSpace.RGB);
             }
 
             // Reads the name back from Illustrator, since it can differ from the requested name
@@ -125,8 +125,7 @@ namespace CORE.Toolkit.Adobe.Ai
         {
             get
             {
-                string path = comObj.FullName;
-                return path;
+                return comObj.FullName;
             }
         }
 
@@ -157,17 +156,17 @@ namespace CORE.Toolkit.Adobe.Ai
         public void SaveAs(string path, string name, FileExtensions extension)
         {
             // create a file name
-            string n = name;
-            // Only an exact empty string falls back to CleanPath; a null name skips this branch
+            string fileName = name;
+            // Only an exact empty string falls back to NameWithoutExtension; a null name skips this branch
             // and goes into the file name as written.
             if (name == String.Empty)
             {
-                n = CleanPath();
+                fileName = NameWithoutExtension();
             }
 
             // The enum member's name is used as the file extension, so each member must be spelled
             // like the real extension.
-            string file = path + @"\" + n + "." + extension.ToString();
+            string file = path + @"\" + fileName + "." + extension.ToString();
 
             // save the document
             if (extension == FileExtensions.ai)

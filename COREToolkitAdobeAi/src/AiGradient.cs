@@ -118,8 +118,8 @@ namespace CORE.Toolkit.Adobe.Ai
                     break;
 
                 case AiPath.PathTypes.Compound:
-                    AiPathCompound curvPath = (AiPathCompound)path;
-                    foreach (dynamic sub in curvPath.ComObj.PathItems) sub.FillColor = gradientColor;
+                    AiPathCompound compoundPath = (AiPathCompound)path;
+                    foreach (dynamic sub in compoundPath.ComObj.PathItems) sub.FillColor = gradientColor;
                     break;
             }
         }

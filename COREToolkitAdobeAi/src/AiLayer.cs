@@ -274,17 +274,17 @@ namespace CORE.Toolkit.Adobe.Ai
                 // result without error, so the list can be shorter than the frame count.
                 switch ((int)item.Kind)
                 {
-                    case 0: //Point text
+                    case (int)Illustrator.TextType.PointText:
                         AiTextPoint aitxpt = new AiTextPoint();
                         aitxpt.ComObj = item;
                         newList.Add(aitxpt);
                         break;
-                    case 1: //Area text
+                    case (int)Illustrator.TextType.AreaText:
                         AiTextArea aitxar = new AiTextArea();
                         aitxar.ComObj = item;
                         newList.Add(aitxar);
                         break;
-                    case 2: //Path text
+                    case (int)Illustrator.TextType.PathText:
                         AiTextCurve aitxcrv = new AiTextCurve();
                         aitxcrv.ComObj = item;
                         newList.Add(aitxcrv);

@@ -179,14 +179,14 @@ namespace CORE.Toolkit.Adobe.Ai
 
         private List<double> GetStrokePattern(dynamic pathItem)
         {
-            List<double> temp = new List<double>();
+            List<double> dashes = new List<double>();
             // Dashes arrive as an object array whose elements are unboxed as double; an element of
             // any other type makes the cast throw.
-            foreach (object v in (object[])pathItem.StrokeDashes)
+            foreach (object dash in (object[])pathItem.StrokeDashes)
             {
-                temp.Add((double)v);
+                dashes.Add((double)dash);
             }
-            return temp;
+            return dashes;
         }
 
         public override void ApplyGraphics()

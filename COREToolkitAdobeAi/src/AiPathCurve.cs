@@ -195,9 +195,8 @@ namespace CORE.Toolkit.Adobe.Ai
             List<double> numbers = new List<double>();
 
             // StrokeDashes comes back as an untyped object array of doubles.
-            foreach (object nums in (object[])comObj.StrokeDashes)
+            foreach (object number in (object[])comObj.StrokeDashes)
             {
-                object number = nums;
                 numbers.Add((double)number);
             }
             return numbers;
@@ -207,9 +206,9 @@ namespace CORE.Toolkit.Adobe.Ai
         {
             List<object> objectList = new List<object>();
 
-            foreach (double nums in numbers)
+            foreach (double number in numbers)
             {
-                objectList.Add(nums);
+                objectList.Add(number);
             }
 
             // Dash values are passed to Illustrator as an object array rather than a double array.
