@@ -255,48 +255,47 @@ namespace CORE.Toolkit.Adobe.Ai
             }
             // Every sub-path of the compound path goes in as a boundary, so inner paths can become
             // holes. Only the first resulting brep is returned, or null when none forms.
-            Brep breps = Brep.CreatePlanarBreps(crvs, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance)?[0];
-            return breps;
+            return Brep.CreatePlanarBreps(crvs, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance)?[0];
         }
 
         public static NurbsCurve PathToCurve(dynamic input)
         {
             bool isClosed = input.Closed;
 
-            List<Point3d> knots = new List<Point3d>();
-            List<Point3d> knotsIn = new List<Point3d>();
-            List<Point3d> outKnots = new List<Point3d>();
+            List<Point3d> anchors = new List<Point3d>();
+            List<Point3d> inHandles = new List<Point3d>();
+            List<Point3d> outHandles = new List<Point3d>();
             List<PointType> pointTypes = new List<PointType>();
 
             NurbsCurve curveOut;
 
             List<Point3d> pts = new List<Point3d>();
-            List<int> ptIntensities = new List<int>();
-            int knotsCount = 0;
-            bool isCurve = true;
+            List<int> knotValues = new List<int>();
+            int lastAnchor = 0;
+            bool allCorners = true;
 
             foreach (dynamic pathpt in input.PathPoints)
             {
-                // Any Smooth point sends the path to the Bezier branch. isCurve stays true only
+                // Any Smooth point sends the path to the Bezier branch. allCorners stays true only
                 // when every point is a Corner, and then the handles are dropped.
-                if (pathpt.PointType == 1) isCurve = false;
+                if (pathpt.PointType == (int)PointType.Smooth) allCorners = false;
                 pointTypes.Add((PointType)pathpt.PointType);
-                knots.Add(CoordToPoint((object[])pathpt.Anchor));
-                knotsIn.Add(CoordToPoint((object[])pathpt.LeftDirection));
-                outKnots.Add(CoordToPoint((object[])pathpt.RightDirection));
+                anchors.Add(CoordToPoint((object[])pathpt.Anchor));
+                inHandles.Add(CoordToPoint((object[])pathpt.LeftDirection));
+                outHandles.Add(CoordToPoint((object[])pathpt.RightDirection));
             };
 
             // This is the index of the last anchor, not the count. Two anchors give 1.
-            knotsCount = knots.Count - 1;
+            lastAnchor = anchors.Count - 1;
             curveOut = null;
 
             // An open two-anchor path is a single segment. It becomes a straight line when both ends
             // are corners, otherwise a cubic Bezier built from both anchors and their inner handles.
-            if (knotsCount == 1 && !isClosed)
+            if (lastAnchor == 1 && !isClosed)
             {
-                Point3d[] ptSet = { knots[0], outKnots[0], knotsIn[knotsCount], knots[knotsCount] };
+                Point3d[] ptSet = { anchors[0], outHandles[0], inHandles[lastAnchor], anchors[lastAnchor] };
                 bool corner1 = pointTypes[0] == PointType.Corner;
-                bool corner2 = pointTypes[knotsCount] == PointType.Corner;
+                bool corner2 = pointTypes[lastAnchor] == PointType.Corner;
                 if (corner1 && corner2)
                 {
                     curveOut = new Line(ptSet[0], ptSet[3]).ToNurbsCurve();
@@ -306,17 +305,17 @@ namespace CORE.Toolkit.Adobe.Ai
                     curveOut = new BezierCurve(ptSet).ToNurbsCurve();
                 }
             }
-            else if (isCurve == true)
+            else if (allCorners == true)
             {
                 // Only the anchors are used here, so direction handles on Corner points are
                 // ignored.
-                Polyline plyln = new Polyline(knots);
+                Polyline plyln = new Polyline(anchors);
 
                 if (isClosed)
                 {
                     // The first anchor is repeated at the end so the polyline closes, unless it
                     // already ends there.
-                    if (plyln[0] != plyln[plyln.Count - 1]) plyln.Add(knots[0]);
+                    if (plyln[0] != plyln[plyln.Count - 1]) plyln.Add(anchors[0]);
                 }
                 curveOut = plyln.ToNurbsCurve();
             }
@@ -325,30 +324,30 @@ namespace CORE.Toolkit.Adobe.Ai
                 List<Point3d> ctrlPts = new List<Point3d>();
                 // These are the knots of the first cubic span. Each later span adds three equal
                 // knots, so every span stays a separate Bezier piece.
-                ptIntensities.AddRange(new int[] { 0, 0, 0, 1, 1, 1 });
+                knotValues.AddRange(new int[] { 0, 0, 0, 1, 1, 1 });
 
                 //Making Control Point Structures:
                 //[anchor][outPt][inPt][inPt][outPt][anchor][outPt][inPt][inPt][outPt][anchor][outPt][inPt][inPt][outPt][anchor]
-                ctrlPts.Add(knots[0]);
-                ctrlPts.Add(outKnots[0]);
+                ctrlPts.Add(anchors[0]);
+                ctrlPts.Add(outHandles[0]);
 
-                for (int i = 1; i < knotsCount; i++)
+                for (int i = 1; i < lastAnchor; i++)
                 {
-                    ctrlPts.Add(knotsIn[i]);
-                    ctrlPts.Add(knots[i]);
-                    ctrlPts.Add(outKnots[i]);
+                    ctrlPts.Add(inHandles[i]);
+                    ctrlPts.Add(anchors[i]);
+                    ctrlPts.Add(outHandles[i]);
                 }
 
-                ctrlPts.Add(knotsIn[knotsCount]);
-                ctrlPts.Add(knots[knotsCount]);
+                ctrlPts.Add(inHandles[lastAnchor]);
+                ctrlPts.Add(anchors[lastAnchor]);
 
                 // A closed path gets one more segment running from the last anchor back to the
                 // first, using the last out-handle and the first in-handle.
                 if (isClosed)
                 {
-                    ctrlPts.Add(outKnots[knotsCount]);
-                    ctrlPts.Add(knotsIn[0]);
-                    ctrlPts.Add(knots[0]);
+                    ctrlPts.Add(outHandles[lastAnchor]);
+                    ctrlPts.Add(inHandles[0]);
+                    ctrlPts.Add(anchors[0]);
                 }
 
                 // The first segment is anchor, out, in, anchor. Each later segment adds its two
@@ -368,7 +367,7 @@ namespace CORE.Toolkit.Adobe.Ai
                     pts.Add(ctrlPts[i + 1]);
                     pts.Add(ctrlPts[i + 2]);
                     pts.Add(ctrlPts[i + 3]);
-                    ptIntensities.AddRange(new int[] { j, j, j });
+                    knotValues.AddRange(new int[] { j, j, j });
                     j++;
                 }
 
@@ -376,9 +375,9 @@ namespace CORE.Toolkit.Adobe.Ai
                 // shape follows the control points segment by segment.
                 curveOut = NurbsCurve.Create(false, 3, pts);
 
-                for (int i = 0; i < ptIntensities.Count; i++)
+                for (int i = 0; i < knotValues.Count; i++)
                 {
-                    curveOut.Knots[i] = ptIntensities[i];
+                    curveOut.Knots[i] = knotValues[i];
                 }
             }
             return curveOut;

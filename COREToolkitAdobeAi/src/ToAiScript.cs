@@ -261,14 +261,14 @@ namespace CORE.Toolkit.Adobe.Ai
                 str.AppendLine(path.ParsePath(input));
 
             }
-            string doc = str.ToString();
+            string script = str.ToString();
 
             // The script runs as one block in the host application. The same text is returned so
             // it can be inspected or logged.
-            input.ComObj.Application.DoJavaScript(doc);
+            input.ComObj.Application.DoJavaScript(script);
 
 
-            return doc;
+            return script;
             
         }
 
@@ -486,7 +486,7 @@ namespace CORE.Toolkit.Adobe.Ai
         {
 
 
-            var curves = path.Geometry;
+            var brep = path.Geometry;
 
             var str = new StringBuilder();
             str.AppendLine("//Compound Path");
@@ -497,16 +497,16 @@ namespace CORE.Toolkit.Adobe.Ai
             var nurbsCollection = new List<NurbsCurve>();
             // The outer loop becomes the main shape and every other loop is kept as a hole. If
             // there is more than one outer loop, only the last one is kept.
-            foreach (var edge in curves.Loops)
+            foreach (var loop in brep.Loops)
             {
-                if (edge.LoopType == BrepLoopType.Outer)
+                if (loop.LoopType == BrepLoopType.Outer)
                 {
-                    masterCurve = new NurbsCurve(edge.To3dCurve().ToNurbsCurve());
+                    masterCurve = new NurbsCurve(loop.To3dCurve().ToNurbsCurve());
                     continue;
                 }
                 else
                 {
-                    nurbsCollection.Add(new NurbsCurve(edge.To3dCurve().ToNurbsCurve()));
+                    nurbsCollection.Add(new NurbsCurve(loop.To3dCurve().ToNurbsCurve()));
                 }
             }
             //Buidling the majour shape.

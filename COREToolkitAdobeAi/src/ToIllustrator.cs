@@ -62,15 +62,15 @@ namespace CORE.Toolkit.Adobe.Ai
         {
             // The doubles are copied into an object array so they reach the COM property as a
             // variant array.
-            List<dynamic> dynamic_pattern = new List<dynamic>();
+            List<dynamic> dashes = new List<dynamic>();
             foreach (Double number in pattern)
             {
-                dynamic_pattern.Add(number);
+                dashes.Add(number);
             }
             foreach (dynamic path in compoundPath.PathItems)
             {
                 // Each path gets the same dash array. An empty pattern list gives an empty array.
-                path.StrokeDashes = dynamic_pattern.ToArray();
+                path.StrokeDashes = dashes.ToArray();
             }
             return compoundPath;
         }
@@ -125,14 +125,14 @@ namespace CORE.Toolkit.Adobe.Ai
         }
         /// <summary>
         /// Left and right are copies of Point3d structs, so scaling them toward the anchor by
-        /// `degree` does not change the caller's points. A factor of 1 keeps each handle where it
+        /// `handleFactor` does not change the caller's points. A factor of 1 keeps each handle where it
         /// is.
         /// </summary>
-        public static dynamic AddGripPoint(dynamic input, Point3d origin, Point3d left, Point3d right, Double degree, PointType type)
+        public static dynamic AddGripPoint(dynamic input, Point3d origin, Point3d left, Point3d right, Double handleFactor, PointType type)
         {
             dynamic pathPoint = input.PathPoints.Add();
-            left.Transform(Transform.Scale(origin, degree));
-            right.Transform(Transform.Scale(origin, degree));
+            left.Transform(Transform.Scale(origin, handleFactor));
+            right.Transform(Transform.Scale(origin, handleFactor));
             pathPoint.Anchor = origin.ToCoord();
             pathPoint.LeftDirection = left.ToCoord();
             pathPoint.RightDirection = right.ToCoord();
@@ -154,7 +154,7 @@ namespace CORE.Toolkit.Adobe.Ai
             // expects: degree 3 gives 1 (control points used as they are), degree 2 gives 2/3 (the
             // usual quadratic-to-cubic raising), and degree 1 gives 1/3, which leaves the handles
             // on the straight segment.
-            double lr = degree / 3.0;
+            double handleFactor = degree / 3.0;
             // Works on a copy so that MakePiecewiseBezier does not change the caller's curve.
             NurbsCurve nurbs = new NurbsCurve(nurbsCurve);
             // After this the control points come in runs of `degree` per span, so every
@@ -167,7 +167,7 @@ namespace CORE.Toolkit.Adobe.Ai
                     nurbs.Points[0].Location,
                     nurbs.Points[nurbs.Points.Count - 2].Location,
                     nurbs.Points[1].Location,
-                    lr,
+                    handleFactor,
                     pointType);
             // Stops before Count-1 so that a closed curve's repeated end point is not added as a
             // second anchor on top of the first.
@@ -178,7 +178,7 @@ namespace CORE.Toolkit.Adobe.Ai
                         nurbs.Points[i].Location,
                         nurbs.Points[i - 1].Location,
                         nurbs.Points[i + 1].Location,
-                        lr,
+                        handleFactor,
                         pointType);
             }
             // An open curve needs its end anchor added explicitly. A closed one is finished by
@@ -190,7 +190,7 @@ namespace CORE.Toolkit.Adobe.Ai
                     nurbs.Points[nurbs.Points.Count - 1].Location,
                     nurbs.Points[nurbs.Points.Count - 2].Location,
                     nurbs.Points[1].Location,
-                    lr,
+                    handleFactor,
                     pointType);
             }
             path.Closed = nurbsCurve.IsClosed;
@@ -287,29 +287,29 @@ namespace CORE.Toolkit.Adobe.Ai
         public static dynamic AddPath(this AiLayer layer, Brep brep)
         {
             dynamic compoundPath = layer.ComObj.CompoundPathItems.Add();
-            NurbsCurve outterCurve = null;
+            NurbsCurve outerCurve = null;
             List<NurbsCurve> innerCurves = new List<NurbsCurve>();
             foreach (BrepLoop brepLoop in brep.Loops)
             {
                 if (brepLoop.LoopType == BrepLoopType.Outer)
                 {
-                    outterCurve = new NurbsCurve(brepLoop.To3dCurve().ToNurbsCurve());
+                    outerCurve = new NurbsCurve(brepLoop.To3dCurve().ToNurbsCurve());
                 }
                 else
                 {
                     innerCurves.Add(new NurbsCurve(brepLoop.To3dCurve().ToNurbsCurve()));
                 }
             }
-            Circle outterCircle;
+            Circle outerCircle;
             // Circular loops are drawn as native ellipses instead of control-point paths, which
             // gives an exact circle.
-            if (outterCurve.TryGetCircle(out outterCircle))
+            if (outerCurve.TryGetCircle(out outerCircle))
             {
                 var circle = compoundPath.PathItems.Ellipse(
-                    outterCircle.Center.Y + outterCircle.Radius,
-                    outterCircle.Center.X - outterCircle.Radius,
-                    outterCircle.Radius * 2,
-                    outterCircle.Radius * 2,
+                    outerCircle.Center.Y + outerCircle.Radius,
+                    outerCircle.Center.X - outerCircle.Radius,
+                    outerCircle.Radius * 2,
+                    outerCircle.Radius * 2,
                     false,
                     true
                     );
@@ -318,19 +318,19 @@ namespace CORE.Toolkit.Adobe.Ai
             else
             {
                 dynamic path = compoundPath.PathItems.Add();
-                path = ToIllustrator.SetPath(path, outterCurve);
+                path = ToIllustrator.SetPath(path, outerCurve);
                 path.Evenodd = true;
             }
-            foreach (NurbsCurve brepLoop in innerCurves)
+            foreach (NurbsCurve innerCurve in innerCurves)
             {
-                Circle innnerCircle;
-                if (brepLoop.TryGetCircle(out innnerCircle))
+                Circle innerCircle;
+                if (innerCurve.TryGetCircle(out innerCircle))
                 {
                     var circle = compoundPath.PathItems.Ellipse(
-                        innnerCircle.Center.Y + innnerCircle.Radius,
-                        innnerCircle.Center.X - innnerCircle.Radius,
-                        innnerCircle.Radius * 2,
-                        innnerCircle.Radius * 2,
+                        innerCircle.Center.Y + innerCircle.Radius,
+                        innerCircle.Center.X - innerCircle.Radius,
+                        innerCircle.Radius * 2,
+                        innerCircle.Radius * 2,
                         false,
                         true
                         );
@@ -339,7 +339,7 @@ namespace CORE.Toolkit.Adobe.Ai
                 else
                 {
                     dynamic path = compoundPath.PathItems.Add();
-                    path = ToIllustrator.SetPath(path, brepLoop);
+                    path = ToIllustrator.SetPath(path, innerCurve);
                     path.Evenodd = true;
                 }
             }
@@ -357,8 +357,8 @@ namespace CORE.Toolkit.Adobe.Ai
             textFrame.Position = point.ToCoord();
             textFrame.Contents = contents;
             // Rotates by `angle` degrees, with the flags asking for objects, fills, gradients and
-            // patterns all to change, about transform point 2.
-            textFrame.Rotate(angle, true, true, true, true, 2);
+            // patterns all to change, about the top left corner.
+            textFrame.Rotate(angle, true, true, true, true, Illustrator.Tranformation.TransformTopLeft);
             return textFrame;
         }
         public static dynamic AddText(this AiLayer layer, Curve curve, string contents)
@@ -377,9 +377,9 @@ namespace CORE.Toolkit.Adobe.Ai
             textFrame.Contents = contents;
             return textFrame;
         }
-        public static dynamic AddTextArea(this AiLayer layer, Curve rect, string contents)
+        public static dynamic AddTextArea(this AiLayer layer, Curve curve, string contents)
         {
-            dynamic path = layer.AddPath(rect);
+            dynamic path = layer.AddPath(curve);
             dynamic textFrame = layer.ComObj.TextFrames.AreaText(path);
             textFrame.Contents = contents;
             return textFrame;
@@ -410,7 +410,7 @@ namespace CORE.Toolkit.Adobe.Ai
                     true,
                     true,
                     100,
-                    2);
+                    Illustrator.Tranformation.TransformTopLeft);
             }
             else
             {
@@ -420,7 +420,7 @@ namespace CORE.Toolkit.Adobe.Ai
                     rect.Width / placedItem.Width * 100,
                     rect.Height / placedItem.Height * 100
                     );
-                placedItem.Resize(scale, scale, true, true, true, true, 100, 2);
+                placedItem.Resize(scale, scale, true, true, true, true, 100, Illustrator.Tranformation.TransformTopLeft);
             }
 
             placedItem.Rotate(
@@ -429,7 +429,7 @@ namespace CORE.Toolkit.Adobe.Ai
                 true,
                 true,
                 true,
-                2
+                Illustrator.Tranformation.TransformTopLeft
                 );
             // Embedding turns the placed item into a raster item, so the placedItem reference is
             // no longer what gets returned.
@@ -437,8 +437,7 @@ namespace CORE.Toolkit.Adobe.Ai
 
             // COM collections are 1-based and run from front to back; the embedded image takes the
             // placed item's place in front, so index 1 is returned.
-            dynamic placedItem2 = layer.ComObj.RasterItems[1];
-            return placedItem2;
+            return layer.ComObj.RasterItems[1];
         }
     }
 }

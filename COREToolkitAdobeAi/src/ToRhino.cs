@@ -21,9 +21,7 @@ namespace CORE.Toolkit.Adobe.Ai
             var planarBreps = Brep.CreatePlanarBreps(nakedEdges, RhinoDoc.ActiveDoc.ModelAbsoluteTolerance);
             // Only the first planar Brep is kept; CreatePlanarBreps returns null when no planar
             // region forms, and so does this.
-            var convertedBrep = planarBreps?[0];
-
-            return convertedBrep;
+            return planarBreps?[0];
         }
     }
 }
