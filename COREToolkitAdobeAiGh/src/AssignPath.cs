@@ -47,8 +47,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             AiPath path = null;
             if (goo.CastTo<AiPath>(out path))
             {
-                path = ClonePath(path);
-                return path;
+                return ClonePath(path);
             }
             else
             {
@@ -96,9 +95,9 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
                     case "Surface":
                     // Surfaces are read as Breps so both become compound paths.
                     case "Brep":
-                        Brep surface = new Brep();
-                        goo.CastTo<Brep>(out surface);
-                        return new AiPathCompound(surface);
+                        Brep brep = new Brep();
+                        goo.CastTo<Brep>(out brep);
+                        return new AiPathCompound(brep);
                 }
 
                 // Fallback for geometry whose type name did not match, covering Breps and meshes
@@ -156,8 +155,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             AiText text = null;
             if (goo.CastTo<AiText>(out text))
             {
-                text = CloneText(text);
-                return text;
+                return CloneText(text);
             }
             return null;
         }

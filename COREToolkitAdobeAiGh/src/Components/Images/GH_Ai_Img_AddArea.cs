@@ -54,13 +54,13 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
                 "The Rectangle Boundary of the Image",
                 GH_ParamAccess.list
                 );
-            // Fitting Mode takes the integer value of AiImage.FittingMode; the default is 0.
+            // Fitting Mode takes the integer value of AiImage.FittingMode; the default is Fit.
             pManager.AddIntegerParameter(
                 "Fitting Mode",
                 "M",
                 "The fitting mode in the boundary",
                 GH_ParamAccess.item,
-                0
+                (int)AiImage.FittingMode.Fit
                 );
             pManager.AddBooleanParameter(
                 "Clear",
@@ -88,9 +88,9 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
             // inputs breaks it.
             Grasshopper.Kernel.Parameters.Param_Integer param = (Grasshopper.Kernel.Parameters.Param_Integer)pManager[3];
             // The enum members are listed as named values, so users pick a fitting mode by name.
-            foreach (var _fit in Enum.GetValues(typeof(AiImage.FittingMode)))
+            foreach (var fit in Enum.GetValues(typeof(AiImage.FittingMode)))
             {
-                param.AddNamedValue(_fit.ToString(), (int)_fit);
+                param.AddNamedValue(fit.ToString(), (int)fit);
             }
 
         }
@@ -130,9 +130,8 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
             // n is the longer of the path and rectangle counts. Shorter lists are padded below by
             // repeating their last item.
             int n = Math.Max(paths.Count, rects.Count);
-            n = Math.Max(n, rects.Count);
 
-            int fittingMode = 0;
+            int fittingMode = (int)AiImage.FittingMode.Fit;
             DA.GetData(3, ref fittingMode);
 
             // For example, 1 path and 4 rectangles give n = 4, and the same image is placed in

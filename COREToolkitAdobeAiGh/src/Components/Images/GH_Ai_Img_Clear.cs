@@ -87,17 +87,17 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
             // leaves both outputs empty.
             if (!CastGoo.ToAiLayer(layerGoo, ref aiLayer)) { return; }
 
-            bool go = true;
-            // The return value is ignored; if the read fails, go keeps its default of true.
-            DA.GetData(1, ref go);
+            bool activate = true;
+            // The return value is ignored; if the read fails, activate keeps its default of true.
+            DA.GetData(1, ref activate);
 
-            if (go == true)
+            if (activate)
             {
                 aiLayer.ClearPlacedObjects();
             }
 
             DA.SetData(0, aiLayer);
-            DA.SetData(1, go);
+            DA.SetData(1, activate);
         }
 
         /// <summary>

@@ -49,14 +49,14 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Images
             DA.GetData(1, ref run);
 
             // define output params
-            List<AiImage> outTxts = new List<AiImage>();
+            List<AiImage> outImgs = new List<AiImage>();
 
             // run component function 
-            if (run) outTxts = inDoc.GetSelectedImages();
+            if (run) outImgs = inDoc.GetSelectedImages();
 
             // When run is false this sets an empty list, so an earlier result does not linger on
             // the output.
-            DA.SetDataList(0, outTxts);
+            DA.SetDataList(0, outImgs);
         }
 
         protected override System.Drawing.Bitmap Icon => Properties.Resources.ill_Image_Get_By_Sel;

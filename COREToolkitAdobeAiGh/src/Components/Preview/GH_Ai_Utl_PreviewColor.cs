@@ -147,7 +147,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
                         else
                         {
                             int volatilePathCount = volatileData.PathCount;
-                            for (int i = 0; i <= (volatilePathCount - 1); i++)
+                            for (int i = 0; i < volatilePathCount; i++)
                             {
                                 volatileBranchIndex++;
                                 var volatilePath = new GH_Path(volatileBranchIndex);
@@ -160,11 +160,11 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
                                         m_data.Append(null, volatilePath);
                                         continue;
                                     }
-                                    GH_Colour colour_Colour = Cast_Object(item);
+                                    GH_Colour colour = Cast_Object(item);
                                     // An item that fails to cast is reported and skipped, so that
                                     // branch ends up shorter than its source branch.
-                                    if (colour_Colour == null) AddRuntimeMessage(GH_RuntimeMessageLevel.Error, string.Format("Data conversion failed from {0} to {1}", item.TypeName, TypeName));
-                                    else m_data.Append(colour_Colour, volatilePath);
+                                    if (colour == null) AddRuntimeMessage(GH_RuntimeMessageLevel.Error, string.Format("Data conversion failed from {0} to {1}", item.TypeName, TypeName));
+                                    else m_data.Append(colour, volatilePath);
                                 }
                             }
                         }
@@ -184,7 +184,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
                 var first = this.m_data.Branches.FirstOrDefault(b => b.Count > 0);
                 if (first != null && first[0] != null)
                 {
-                    color = ((GH_Colour)first[0]).Value;
+                    color = first[0].Value;
                 }
             }
         }

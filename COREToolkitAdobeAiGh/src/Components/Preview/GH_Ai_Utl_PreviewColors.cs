@@ -162,7 +162,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
                         else
                         {
                             int volatilePathCount = volatileData.PathCount;
-                            for (int i = 0; i <= (volatilePathCount - 1); i++)
+                            for (int i = 0; i < volatilePathCount; i++)
                             {
                                 volatileBranchIndex++;
                                 var volatilePath = new GH_Path(volatileBranchIndex);
@@ -175,11 +175,11 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
                                         m_data.Append(null, volatilePath);
                                         continue;
                                     }
-                                    GH_Colour colour_Colour = Cast_Object(item);
+                                    GH_Colour colour = Cast_Object(item);
                                     // A failed cast adds an error and skips that item, so there
                                     // are fewer bands.
-                                    if (colour_Colour == null) AddRuntimeMessage(GH_RuntimeMessageLevel.Error, string.Format("Data conversion failed from {0} to {1}", item.TypeName, TypeName));
-                                    else m_data.Append(colour_Colour, volatilePath);
+                                    if (colour == null) AddRuntimeMessage(GH_RuntimeMessageLevel.Error, string.Format("Data conversion failed from {0} to {1}", item.TypeName, TypeName));
+                                    else m_data.Append(colour, volatilePath);
                                 }
                             }
                         }
@@ -201,7 +201,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
                     {
                         if (item != null)
                         {
-                            this.colors.Add(((GH_Colour)item).Value);
+                            this.colors.Add(item.Value);
                         }
                     }
                 }

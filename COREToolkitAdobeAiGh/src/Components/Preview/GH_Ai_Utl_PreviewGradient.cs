@@ -116,83 +116,77 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Preview
         {
             base.Layout();
 
-            GH_Ai_Utl_PreviewGradient component = base.Owner as GH_Ai_Utl_PreviewGradient;
-
             Rectangle rectangle = GH_Convert.ToRectangle(base.Bounds);
             // The capsule is widened to four times the width given by the base layout, so the
             // gradient has room.
             rectangle.Width = (rectangle.Width * 4);
 
-            var num1 = rectangle.Width;
-            var num2 = rectangle.Height;
+            var width = rectangle.Width;
+            var height = rectangle.Height;
 
-            Rectangle rectangle2 = rectangle;
+            Rectangle recSmall = rectangle;
             // The gradient box is inset 3 on each side: a 200x40 rectangle gives a 194x34 box
             // starting at (+3, +3).
-            rectangle2.X = rectangle2.Left + 3;
-            rectangle2.Y = rectangle2.Bottom - num2 + 3;
-            rectangle2.Height = num2 - 6;
-            rectangle2.Width = num1 - 6;
+            recSmall.X = recSmall.Left + 3;
+            recSmall.Y = recSmall.Bottom - height + 3;
+            recSmall.Height = height - 6;
+            recSmall.Width = width - 6;
 
             base.Bounds = rectangle;
-            this.ButtonBounds = rectangle2;
+            this.ButtonBounds = recSmall;
         }
 
         protected override void Render(GH_Canvas canvas, System.Drawing.Graphics graphics, GH_CanvasChannel channel)
         {
             base.Render(canvas, graphics, channel);
 
-            var owner = ((object)this.Owner) as GH_Ai_Utl_PreviewGradient;
+            var owner = this.Owner as GH_Ai_Utl_PreviewGradient;
             if (channel == GH_CanvasChannel.Objects)
             {
-                GH_Capsule gH_Capsule = GH_Capsule.CreateCapsule(this.ButtonBounds, GH_Palette.Normal, 0, 0);
-                gH_Capsule.Render(graphics, base.Selected, ((Grasshopper.Kernel.IGH_ActiveObject)base.Owner).Locked, true);
-                gH_Capsule.AddOutputGrip(base.OutputGrip.Y);
-                gH_Capsule.Dispose();
-                gH_Capsule = null;
-                StringFormat stringFormat = new StringFormat();
-                stringFormat.Alignment = StringAlignment.Center;
-                stringFormat.LineAlignment = StringAlignment.Center;
-                RectangleF rect = (RectangleF)this.ButtonBounds;
+                GH_Capsule capsule = GH_Capsule.CreateCapsule(this.ButtonBounds, GH_Palette.Normal, 0, 0);
+                capsule.Render(graphics, base.Selected, Owner.Locked, true);
+                capsule.AddOutputGrip(base.OutputGrip.Y);
+                capsule.Dispose();
+                capsule = null;
+                RectangleF rect = this.ButtonBounds;
                 LinearGradientBrush linearGradientBrush = new LinearGradientBrush(rect, Color.Black, Color.White, 0f, isAngleScaleable: false);
 
                 // Blend
                 var colors = owner.colors;
-                var twists = owner.parameters;
+                var positions = owner.parameters;
                 // With no colours the brush keeps its default black-to-white gradient.
                 if (owner.colors.Count > 0)
                 {
                     ColorBlend blend = new ColorBlend ();
                     // The blend takes positions from 0 to 1 in rising order, so each position is
                     // held to that range and the stops are sorted by it.
-                    var stops = twists.Select((t, i) => new { Position = Math.Min(Math.Max(t, 0f), 1f), Color = colors[i] })
+                    var stops = positions.Select((t, i) => new { Position = Math.Min(Math.Max(t, 0f), 1f), Color = colors[i] })
                         .OrderBy(stop => stop.Position).ToList();
-                    twists.Clear(); twists.AddRange(stops.Select(stop => stop.Position));
+                    positions.Clear(); positions.AddRange(stops.Select(stop => stop.Position));
                     colors.Clear(); colors.AddRange(stops.Select(stop => stop.Color));
                     // Positions are expected to rise from 0 to 1. If the first is above 0, a copy
                     // of the first colour is added at 0, so the left edge is solid.
-                    if (twists[0] > 0)
+                    if (positions[0] > 0)
                     {
                         // This edits the owner's lists in place. The extra stops stay for later
                         // renders, and the checks then see 0 and 1 and add nothing more.
-                        twists.Insert(0, 0);
+                        positions.Insert(0, 0);
                         colors.Insert(0, colors[0]);
                     }
                     // If the last position is below 1, the last colour is repeated at 1, so the
                     // right edge is solid.
-                    if (twists[twists.Count - 1] < 1)
+                    if (positions[positions.Count - 1] < 1)
                     {
-                        twists.Add(1);
+                        positions.Add(1);
                         colors.Add(colors[colors.Count - 1]);
                     }
-                    blend.Positions = twists.ToArray();
+                    blend.Positions = positions.ToArray();
                     blend.Colors = colors.ToArray();
                     linearGradientBrush.InterpolationColors = blend;
                 }
 
                 graphics.FillRectangle(linearGradientBrush, rect);
                 linearGradientBrush.Dispose();
-                stringFormat.Dispose();
             }
         }
     }
