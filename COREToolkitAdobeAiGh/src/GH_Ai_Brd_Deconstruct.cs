@@ -31,10 +31,10 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
         /// </summary>
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            IGH_Goo opendoc = null;
+            IGH_Goo artboardGoo = null;
             AiArtBoard artboard = null;
-            if (!DA.GetData(0, ref opendoc)) return;
-            if (!CastGoo.ToAiArtboard(opendoc, ref artboard)) return;
+            if (!DA.GetData(0, ref artboardGoo)) return;
+            if (!CastGoo.ToAiArtboard(artboardGoo, ref artboard)) return;
 
             // Name and Boundary are read from the wrapper when the solve runs, so a later change
             // elsewhere is only seen after a recompute.

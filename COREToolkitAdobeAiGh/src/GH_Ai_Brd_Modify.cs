@@ -37,10 +37,10 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
         /// </summary>
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            IGH_Goo opendoc = null;
+            IGH_Goo artboardGoo = null;
             AiArtBoard artboard = null;
-            if (!DA.GetData(0, ref opendoc)) return;
-            if (!CastGoo.ToAiArtboard(opendoc, ref artboard)) return;
+            if (!DA.GetData(0, ref artboardGoo)) return;
+            if (!CastGoo.ToAiArtboard(artboardGoo, ref artboard)) return;
 
             string name = string.Empty;
             // This default rectangle is never applied; it is only a target for GetData and is used

@@ -33,10 +33,10 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
         /// </summary>
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            IGH_Goo opendoc = null;
+            IGH_Goo docGoo = null;
             AiDoc doc = null;
-            if (!DA.GetData(0, ref opendoc)) return;
-            if (!CastGoo.ToAiDoc(opendoc, ref doc)) return;
+            if (!DA.GetData(0, ref docGoo)) return;
+            if (!CastGoo.ToAiDoc(docGoo, ref doc)) return;
 
             string name = doc.Name;
             // The path can be empty or unset for a document that has never been saved, depending

@@ -75,10 +75,10 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
         protected override void SolveInstance(IGH_DataAccess DA)
         {
             // Set Data containers
-            List<string> _iDoc_txts = new List<string>();
+            List<string> _iTxts = new List<string>();
             List<Curve> _iCrvs = new List<Curve>();
             //  Check for valid inputs
-            if (!DA.GetDataList(0, _iDoc_txts)) { return; }
+            if (!DA.GetDataList(0, _iTxts)) { return; }
             // Both lists must yield data before anything runs, so the padding below never indexes
             // an empty list.
             if (!DA.GetDataList(1, _iCrvs)) { return; }
@@ -90,13 +90,13 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
             bool _iBake = false;
             if (!DA.GetData(4, ref _iBake)) { return; }
             // Maintain Data Structure
-            int _count = Math.Max(_iDoc_txts.Count, _iCrvs.Count);
+            int _count = Math.Max(_iTxts.Count, _iCrvs.Count);
             // Loop Temporary Text to maintain data length
-            for (int i = _iDoc_txts.Count; i < _count; i++)
+            for (int i = _iTxts.Count; i < _count; i++)
             {
                 // Pads the shorter list by repeating its last item, e.g. 1 text and 3 curves
                 // becomes 3 copies of that text, one per curve.
-                _iDoc_txts.Add(_iDoc_txts[_iDoc_txts.Count - 1]);
+                _iTxts.Add(_iTxts[_iTxts.Count - 1]);
             }
             for (int i = _iCrvs.Count; i < _count; i++)
             {
@@ -109,13 +109,13 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
             IGH_Goo _goo = null;
             AiLayer _iLyr = null;
             List<AiTextArea> _oTxt_list = new List<AiTextArea>();
-            bool _get_Lyr = DA.GetData(2, ref _goo);
+            bool _hasLyr = DA.GetData(2, ref _goo);
             // A layer counts as present only if it was supplied and it converts; otherwise _iLyr
             // stays null.
-            if (_get_Lyr) _get_Lyr = CastGoo.ToAiLayer(_goo, ref _iLyr);
+            if (_hasLyr) _hasLyr = CastGoo.ToAiLayer(_goo, ref _iLyr);
             //  If Layer is there and Bake is true create
             //  text area objects associated with Layer
-            if (_get_Lyr && _iBake)
+            if (_hasLyr && _iBake)
             {
                 //  Add Text to Document 
                 if (_iClr) { _iLyr.ClearText(); }
@@ -123,7 +123,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
                 // new areas are added, so the new text itself is not cleared.
                 for (int i = 0; i < _count; i++)
                 {
-                    _oTxt_list.Add(new AiTextArea(_iLyr, _iDoc_txts[i], _iCrvs[i]));
+                    _oTxt_list.Add(new AiTextArea(_iLyr, _iTxts[i], _iCrvs[i]));
                 }
                 DA.SetDataList(0, _oTxt_list);
             }
@@ -132,7 +132,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
                 for (int i = 0; i < _count; i++)
                 {
                     // Without a layer or Bake, the areas are built from the text and curve alone.
-                    _oTxt_list.Add(new AiTextArea(_iDoc_txts[i], _iCrvs[i]));
+                    _oTxt_list.Add(new AiTextArea(_iTxts[i], _iCrvs[i]));
                 }
                 DA.SetDataList(0, _oTxt_list);
             }

@@ -59,28 +59,28 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
 
             // The shorter list is padded with its last item until it matches the longer one. For
             // example, 3 texts and 1 curve give 3 texts on the same curve.
-            int len0 = txts.Count;
-            int len1 = curves.Count;
-            int len = Math.Max(len0, len1);
+            int textCount = txts.Count;
+            int curveCount = curves.Count;
+            int len = Math.Max(textCount, curveCount);
 
             for (int i = txts.Count; i < len; i++)
             {
-                txts.Add(txts[len0 - 1]);
+                txts.Add(txts[textCount - 1]);
             }
 
             for (int i = curves.Count; i < len; i++)
             {
-                curves.Add(curves[len1 - 1]);
+                curves.Add(curves[curveCount - 1]);
             }
 
-            IGH_Goo goo = null;
+            IGH_Goo layerGoo = null;
             AiLayer layer = null;
             List<AiTextCurve> texts = new List<AiTextCurve>();
-            // flag is true only when a layer was given and cast to AiLayer. Without that, nothing
+            // hasLayer is true only when a layer was given and cast to AiLayer. Without that, nothing
             // is baked even when Bake is true.
-            bool flag = DA.GetData(2, ref goo);
-            if (flag) flag = CastGoo.ToAiLayer(goo, ref layer);
-            if (flag && bake)
+            bool hasLayer = DA.GetData(2, ref layerGoo);
+            if (hasLayer) hasLayer = CastGoo.ToAiLayer(layerGoo, ref layer);
+            if (hasLayer && bake)
             {
                 // Clear runs only when baking, and before the new text is added.
                 if (clear) layer.ClearText();

@@ -57,23 +57,23 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
             bool bake = false;
             if (!DA.GetData(4, ref bake)) return;
 
-            int len0 = txts.Count;
-            int len1 = planes.Count;
-            int len = Math.Max(len0, len1);
+            int textCount = txts.Count;
+            int planeCount = planes.Count;
+            int len = Math.Max(textCount, planeCount);
 
             // Repeats the last text or plane until both lists are as long as the longer one. For
             // example, 1 text and 4 planes give the same text at 4 planes.
-            for (int i = txts.Count; i < len; i++) txts.Add(txts[len0 - 1]);
-            for (int i = planes.Count; i < len; i++) planes.Add(planes[len1 - 1]);
+            for (int i = txts.Count; i < len; i++) txts.Add(txts[textCount - 1]);
+            for (int i = planes.Count; i < len; i++) planes.Add(planes[planeCount - 1]);
 
-            IGH_Goo goo = null;
+            IGH_Goo layerGoo = null;
             AiLayer layer = null;
             List<AiTextPoint> texts = new List<AiTextPoint>();
-            bool flag = DA.GetData(2, ref goo);
+            bool hasLayer = DA.GetData(2, ref layerGoo);
             // Baking needs a layer input that also casts to AiLayer.
-            if (flag) flag = CastGoo.ToAiLayer(goo, ref layer);
+            if (hasLayer) hasLayer = CastGoo.ToAiLayer(layerGoo, ref layer);
 
-            if (flag && bake)
+            if (hasLayer && bake)
             {
                 // Clearing happens only when baking, before the new text is placed.
                 if (clear) layer.ClearText();

@@ -43,21 +43,21 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
             {
                 case AiText.TextTypes.Point:
                     {
-                        AiTextPoint textP = (AiTextPoint)text;
+                        AiTextPoint textPoint = (AiTextPoint)text;
                         // Point text gives its origin, not a curve.
-                        DA.SetData(1, textP.Origin);
+                        DA.SetData(1, textPoint.Origin);
                         break;
                     }
                 case AiText.TextTypes.Curve:
                     {
-                        AiTextCurve textC = (AiTextCurve)text;
-                        DA.SetData(1, textC.Curve);
+                        AiTextCurve textCurve = (AiTextCurve)text;
+                        DA.SetData(1, textCurve.Curve);
                         break;
                     }
                 case AiText.TextTypes.Box:
                     {
-                        AiTextArea textR = (AiTextArea)text;
-                        DA.SetData(1, textR.Curve);
+                        AiTextArea textArea = (AiTextArea)text;
+                        DA.SetData(1, textArea.Curve);
                         break;
                     }
             }

@@ -37,12 +37,12 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
             DA.SetData(0, text.Family);
             DA.SetData(1, text.Size);
 
-            Color c = text.TextColor;
+            Color color = text.TextColor;
             // Opacity goes from the 0–1 range to an 8-bit alpha, truncated. For example, 0.5 gives
             // 127 and 1 gives 255. A value outside 0–1 gives an alpha outside 0–255, which
             // Color.FromArgb rejects.
-            c = Color.FromArgb((int)(text.Opacity * 255), c);
-            DA.SetData(2, c);
+            color = Color.FromArgb((int)(text.Opacity * 255), color);
+            DA.SetData(2, color);
             // Justification is written out as its enum name, not its number.
             DA.SetData(3, text.Justification.ToString());
         }

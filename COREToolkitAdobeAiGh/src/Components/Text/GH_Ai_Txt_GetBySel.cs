@@ -66,14 +66,14 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
             if (!DA.GetData<IGH_Goo>(0, ref _goo)) { return; }
             // Input that does not convert to an AiDoc ends the solve with no output.
             if (!CastGoo.ToAiDoc(_goo, ref _iDoc)) { return; }
-            bool _iIn_Act = true;
-            // The return value is ignored; if no value is read, _iIn_Act keeps its initial true.
-            DA.GetData<bool>(1, ref _iIn_Act);
+            bool _iActivate = true;
+            // The return value is ignored; if no value is read, _iActivate keeps its initial true.
+            DA.GetData(1, ref _iActivate);
             // Starts empty so that an inactive component still writes an empty list rather than
             // leaving the output unset.
             List<AiText> _oTxt_find = new List<AiText>();
             //  Get selected Text objects
-            if (_iIn_Act) _oTxt_find = _iDoc.GetSelectedTexts();
+            if (_iActivate) _oTxt_find = _iDoc.GetSelectedTexts();
             // The selection is read only when Activate is true, and only then is the application
             // queried.
             DA.SetDataList(0, _oTxt_find);

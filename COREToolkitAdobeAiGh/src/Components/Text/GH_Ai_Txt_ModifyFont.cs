@@ -79,7 +79,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
                         {
                             // Only point text does this: an input of 0 becomes 6 before the cast.
                             // Curve and area text use the number as given.
-                            if (just == 0) just = 6;
+                            if (just == (int)AiText.Justifications.Left) just = (int)AiText.Justifications.FullJustify;
                             tp.Justification = (AiText.Justifications)just;
                         }
 

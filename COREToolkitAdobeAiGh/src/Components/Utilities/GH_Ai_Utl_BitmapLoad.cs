@@ -76,12 +76,12 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Utilities
             // Without a path the solve ends early and leaves the output empty.
             if (!DA.GetData(0, ref path)) { return; }
 
-            bool op = false;
-            if (!DA.GetData(1, ref op)) { return; }
+            bool open = false;
+            if (!DA.GetData(1, ref open)) { return; }
 
             // When Open is false the output stays empty rather than holding the last loaded
             // bitmap.
-            if (op == true)
+            if (open)
             {
                 // The Bitmap constructor throws if the file is missing or is not an image format
                 // it can decode. Grasshopper then reports this as a runtime error on the

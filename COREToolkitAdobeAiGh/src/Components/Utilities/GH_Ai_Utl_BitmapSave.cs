@@ -79,9 +79,9 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Utilities
             Grasshopper.Kernel.Parameters.Param_Integer param = (Grasshopper.Kernel.Parameters.Param_Integer)pManager[3];
             // The enum members are listed as named values, so the input shows "jpeg" and "png"
             // instead of bare integers.
-            foreach (var _ext in Enum.GetValues(typeof(extensionType)))
+            foreach (var ext in Enum.GetValues(typeof(extensionType)))
             {
-                param.AddNamedValue(_ext.ToString(), (int)_ext);
+                param.AddNamedValue(ext.ToString(), (int)ext);
             }
 
         }
@@ -108,23 +108,23 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Utilities
             Bitmap bmp = null;
             if (!DA.GetData(0, ref bmp)) { return; }
 
-            string path = string.Empty;
-            if (!DA.GetData(1, ref path)) { return; }
+            string directory = string.Empty;
+            if (!DA.GetData(1, ref directory)) { return; }
 
             string name = string.Empty;
             if (!DA.GetData(2, ref name)) { return; }
 
-            int _ext = 0;
-            if (!DA.GetData(3, ref _ext)) { return; }
+            int extensionIndex = 0;
+            if (!DA.GetData(3, ref extensionIndex)) { return; }
             // The cast does not check the range. An integer such as 5 turns into "5" as the
             // extension and is saved in the jpeg format.
-            extensionType extType = (extensionType)_ext;
+            extensionType extType = (extensionType)extensionIndex;
 
             // Any extension the user typed in the file name is dropped and replaced by the chosen
             // type. For example, dir "C:\out" with name "a.png" and type jpeg gives
             // "C:\out\a.jpeg".
-            string _p = System.IO.Path.Combine(path, System.IO.Path.GetFileNameWithoutExtension(name));
-            _p += "." + extType.ToString();
+            string filePath = System.IO.Path.Combine(directory, System.IO.Path.GetFileNameWithoutExtension(name));
+            filePath += "." + extType.ToString();
 
             bool save = false;
             if (!DA.GetData(4, ref save)) { return; }
@@ -136,13 +136,13 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Utilities
                 using (Bitmap copy = new Bitmap(bmp))
                 {
                     // Any type other than png is saved as jpeg.
-                    copy.Save(_p, extType == extensionType.png ? ImageFormat.Png : ImageFormat.Jpeg);
+                    copy.Save(filePath, extType == extensionType.png ? ImageFormat.Png : ImageFormat.Jpeg);
                 }
             }
 
             // The path is output even when Save is false, so downstream components can see where
             // the file would go.
-            DA.SetData(0, _p);
+            DA.SetData(0, filePath);
         }
 
         /// <summary>
