@@ -48,16 +48,16 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             pManager[2].Optional = true;
 
             pManager.AddIntegerParameter("Extension", "E", "The file extension type.",
-                GH_ParamAccess.item, 0);
+                GH_ParamAccess.item, (int)AiDoc.FileExtensions.ai);
 
             pManager[3].Optional = true;
             // The cast works because AddIntegerParameter registers a Param_Integer; the named
             // values give the input a picker whose integers map onto AiDoc.FileExtensions.
-            var list = (Param_Integer)pManager[3];
+            var extensionParam = (Param_Integer)pManager[3];
 
-            list.AddNamedValue(".ai", 0);
-            list.AddNamedValue(".eps", 1);
-            list.AddNamedValue(".pdf", 2);
+            extensionParam.AddNamedValue(".ai", (int)AiDoc.FileExtensions.ai);
+            extensionParam.AddNamedValue(".eps", (int)AiDoc.FileExtensions.eps);
+            extensionParam.AddNamedValue(".pdf", (int)AiDoc.FileExtensions.pdf);
 
             pManager.AddBooleanParameter("Save", "_S", 
                 "If true, the Illustrator Document will be saved", GH_ParamAccess.item, false);
@@ -102,7 +102,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             var filename = DateTime.UtcNow.ToString("yyyy-dd-M_HH-mm-ss");
             DA.GetData(2, ref filename);
 
-            var extension = 0;
+            var extension = (int)AiDoc.FileExtensions.ai;
             DA.GetData(3, ref extension);
             var save = true;
             // Saves only when the Save input returns data and is true; the initial true never

@@ -51,19 +51,19 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             pManager[3].Optional = true;
 
             // Default 3 is the "millimeters" entry of the named values below.
-            pManager.AddIntegerParameter("Units", "U", "The file units", GH_ParamAccess.item, 3);
+            pManager.AddIntegerParameter("Units", "U", "The file units", GH_ParamAccess.item, (int)AiDoc.Units.millimeters);
             pManager[4].Optional = true;
 
             // Each named integer is cast directly to AiDoc.Units, so the numbering here must match
             // that enum's order.
-            var listUnits = (Param_Integer)pManager[4];
+            var unitsParam = (Param_Integer)pManager[4];
 
-            listUnits.AddNamedValue("points", 0);
-            listUnits.AddNamedValue("picas", 1);
-            listUnits.AddNamedValue("inches", 2);
-            listUnits.AddNamedValue("millimeters", 3);
-            listUnits.AddNamedValue("centimeters", 4);
-            listUnits.AddNamedValue("pixels", 5);
+            unitsParam.AddNamedValue("points", (int)AiDoc.Units.points);
+            unitsParam.AddNamedValue("picas", (int)AiDoc.Units.picas);
+            unitsParam.AddNamedValue("inches", (int)AiDoc.Units.inches);
+            unitsParam.AddNamedValue("millimeters", (int)AiDoc.Units.millimeters);
+            unitsParam.AddNamedValue("centimeters", (int)AiDoc.Units.centimeters);
+            unitsParam.AddNamedValue("pixels", (int)AiDoc.Units.pixels);
             
 
             pManager.AddBooleanParameter("Save", "_S", "If true, the Illustrator " +
@@ -88,7 +88,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             string fileName = string.Empty; DA.GetData(2, ref fileName);
             bool textOutline = false; DA.GetData(3, ref textOutline);
             // An integer outside 0 to 5 is not clamped and is cast straight to AiDoc.Units.
-            int units = 3; DA.GetData(4, ref units);
+            int units = (int)AiDoc.Units.millimeters; DA.GetData(4, ref units);
 
             var save = true;
             // Exports only when the Save input supplies data and that value is true.

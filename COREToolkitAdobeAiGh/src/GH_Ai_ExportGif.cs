@@ -76,18 +76,18 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             // Transparent is the fallback when the colour input yields nothing.
             var color = Color.Transparent; DA.GetData(3, ref color);
 
-            var colors = 125; DA.GetData(4, ref colors);
+            var colorCount = 125; DA.GetData(4, ref colorCount);
             // Clamps the palette to the 2 to 256 range given in the input description, so 1
             // becomes 2 and 300 becomes 256.
-            if (colors < 2) colors = 2;
-            if (colors > 256) colors = 256;
+            if (colorCount < 2) colorCount = 2;
+            if (colorCount > 256) colorCount = 256;
 
             var save = true;
             // Export happens only when Save has data and is true, so the default false never
             // writes a file.
             if (DA.GetData(5, ref save))
                 if (save)
-                    doc.ExportGIF(directory, fileName, color, colors);
+                    doc.ExportGIF(directory, fileName, color, colorCount);
         }
 
         protected override System.Drawing.Bitmap Icon

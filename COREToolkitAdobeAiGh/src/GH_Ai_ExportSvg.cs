@@ -85,7 +85,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             var embed = true; DA.GetData(4, ref embed);
 
             // When true, one file is written per artboard rather than a single file.
-            var mulitple = true; DA.GetData(5, ref mulitple);
+            var multiple = true; DA.GetData(5, ref multiple);
 
             var save = true;
             // Writes the SVG only when Save supplies data and is true.
@@ -96,7 +96,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
                         fileName,
                         digits,
                         embed,
-                        mulitple);
+                        multiple);
         }
 
         protected override System.Drawing.Bitmap Icon

@@ -35,12 +35,12 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             pManager[4].Optional = true;
             // The cast needs input 3 to stay the integer Blend Mode parameter. Reordering the
             // inputs would break it.
-            var intparam = (Param_Integer)pManager[3];
+            var blendModeParam = (Param_Integer)pManager[3];
             // Each enum member becomes a named choice whose value is its integer, so the choice
             // converts straight back in SolveInstance.
             foreach (AiLayer.BlendModes mode in Enum.GetValues(typeof(AiLayer.BlendModes)))
             {
-                intparam.AddNamedValue(mode.ToString(), (int)mode);
+                blendModeParam.AddNamedValue(mode.ToString(), (int)mode);
             }
         }
 
@@ -63,7 +63,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             if (!CastGoo.ToAiLayer(obj, ref layer)) return;
             string name = string.Empty;
             Color color = Color.Black;
-            int b = 0;
+            int blendMode = 0;
             // This default is never applied. Visibility is set only when input 4 succeeds.
             bool visible = false;
 
@@ -75,11 +75,11 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             {
                 layer.LayerColor = color;
             }
-            if (DA.GetData(3, ref b))
+            if (DA.GetData(3, ref blendMode))
             {
                 // The integer is cast without a range check, so a value outside the enum still
                 // becomes a BlendModes value.
-                layer.BlendMode = (AiLayer.BlendModes)b;
+                layer.BlendMode = (AiLayer.BlendModes)blendMode;
             }
             if (DA.GetData(4, ref visible))
             {

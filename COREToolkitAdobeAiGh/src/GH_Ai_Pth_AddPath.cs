@@ -51,17 +51,17 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             if (!DA.GetDataList(0, objs)) return;
             bool clear = false;
             DA.GetData(2, ref clear);
-            bool activate = false;
-            DA.GetData(3, ref activate);
+            bool bake = false;
+            DA.GetData(3, ref bake);
             List<AiPath> paths = new List<AiPath>();
 
-            IGH_Goo gooptr = null;
+            IGH_Goo layerGoo = null;
             AiLayer layer = null;
             // The layer input is marked optional, but without it the component stops here and sets
             // no outputs.
-            if (!DA.GetData(1, ref gooptr)) return;
+            if (!DA.GetData(1, ref layerGoo)) return;
             // When the layer cast fails, the paths list stays empty and the layer output is null.
-            if (CastGoo.ToAiLayer(gooptr, ref layer))
+            if (CastGoo.ToAiLayer(layerGoo, ref layer))
             {
                 foreach (var obj in objs)
                 {
@@ -72,7 +72,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
 
                 // Clear has an effect only together with Bake. With Bake false the layer is never
                 // touched.
-                if (activate)
+                if (bake)
                 {
                     // Clearing happens before any new path is drawn, so the paths from this run
                     // are not removed.

@@ -50,24 +50,24 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
         {
             var objs = new List<IGH_Goo>();
             bool clear = false;
-            bool activate = true;
+            bool bake = true;
 
             //Input
             if (!DA.GetDataList(0, objs)) return;
-            IGH_Goo g = null;
+            IGH_Goo layerGoo = null;
             AiLayer layer = null;
-            if (!DA.GetData(1, ref g)) return;
-            if (!CastGoo.ToAiLayer(g, ref layer)) return;
+            if (!DA.GetData(1, ref layerGoo)) return;
+            if (!CastGoo.ToAiLayer(layerGoo, ref layer)) return;
             // Clear and Bake have defaults, so these reads normally succeed. A failed read stops
             // the component without output.
             if (!DA.GetData(2, ref clear)) return;
-            if (!DA.GetData(3, ref activate)) return;
+            if (!DA.GetData(3, ref bake)) return;
 
             List<AiPath> paths = new List<AiPath>();
             string script = string.Empty;
 
             //Activate
-            if (activate)
+            if (bake)
             {
                 if (clear) { layer.ClearPaths(); }
                 if (clear) { layer.ClearCompoundPaths(); }
@@ -109,14 +109,14 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
                 pathCount = 0;
                 // Takes each entry from the matching list, so the output order follows the input
                 // order. An empty path draws nothing, so it is given back as it came.
-                foreach (var p in order)
+                foreach (var type in order)
                 {
-                    if (p == AiPath.PathTypes.Compound)
+                    if (type == AiPath.PathTypes.Compound)
                     {
                         paths.Add(compAdd[compCount]);
                         compCount++;
                     }
-                    else if (p == AiPath.PathTypes.None)
+                    else if (type == AiPath.PathTypes.None)
                     {
                         paths.Add(allpaths[paths.Count]);
                     }

@@ -61,7 +61,6 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
                     break;
                 // A path of unknown type outputs null, which leaves the Geometry output empty.
                 case AiPath.PathTypes.None:
-                    AiPathEmpty emp = (AiPathEmpty)path;
                     DA.SetData(0, null);
                     break;
                 // Any other type sets nothing.

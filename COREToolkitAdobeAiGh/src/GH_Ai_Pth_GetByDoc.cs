@@ -31,7 +31,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             AiDoc document = null;
             // An empty input leaves the output unset for this solve rather than emitting an empty
             // list.
-            if (!DA.GetData<IGH_Goo>(0, ref input))  return;
+            if (!DA.GetData(0, ref input))  return;
             // Inputs that are neither a document nor an application end the solve with no output
             // and no message.
             if (!input.ToAiDoc(ref document))  return;

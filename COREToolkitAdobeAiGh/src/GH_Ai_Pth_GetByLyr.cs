@@ -28,7 +28,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
         {
             IGH_Goo input = null;
             AiLayer layer = null;
-            if (!DA.GetData<IGH_Goo>(0, ref input))  return;
+            if (!DA.GetData(0, ref input))  return;
             // A document or application is wrapped into a layer by ToAiLayer, so those inputs also
             // yield paths.
             if (!input.ToAiLayer(ref layer))  return;

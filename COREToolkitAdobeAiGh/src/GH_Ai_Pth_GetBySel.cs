@@ -29,13 +29,13 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
         {
             IGH_Goo input = null;
             AiDoc document = null;
-            if (!DA.GetData<IGH_Goo>(0, ref input))  return;
+            if (!DA.GetData(0, ref input))  return;
             if (!input.ToAiDoc(ref document)) return;
 
             // The true initial value is replaced by the input's false default whenever the input
             // is left unconnected.
             bool active = true;
-            DA.GetData<bool>(1, ref active);
+            DA.GetData(1, ref active);
 
             // When inactive an empty list is still set, so downstream sees no items rather than a
             // null branch.

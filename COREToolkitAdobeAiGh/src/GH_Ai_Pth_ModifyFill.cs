@@ -50,7 +50,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             Color color = Color.Black;
             // This is true only when input 1 supplied a colour, so the Black default is never
             // applied.
-            bool activate = DA.GetData(1, ref color);
+            bool setFill = DA.GetData(1, ref color);
 
             switch (path.PathType)
             {
@@ -61,17 +61,17 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
                     break;
                 case AiPath.PathTypes.Curve:
                     AiPathCurve c = (AiPathCurve)path;
-                    if (activate) { c.FillColor = color; }
+                    if (setFill) { c.FillColor = color; }
                     DA.SetData(0, c);
                     break;
                 case AiPath.PathTypes.Compound:
                     AiPathCompound cp = (AiPathCompound)path;
-                    if (activate) { cp.FillColor = color; }
+                    if (setFill) { cp.FillColor = color; }
                     DA.SetData(0, cp);
                     break;
                 case AiPath.PathTypes.None:
                     AiPathEmpty e = (AiPathEmpty)path;
-                    if (activate) { e.FillColor = color; }
+                    if (setFill) { e.FillColor = color; }
                     DA.SetData(0, e);
                     break;
                 default:

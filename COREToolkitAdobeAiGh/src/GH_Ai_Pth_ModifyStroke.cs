@@ -35,7 +35,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
         protected override void SolveInstance(IGH_DataAccess DA)
         {
             IGH_Goo input = null;
-            if (!DA.GetData<IGH_Goo>(0, ref input))  return;
+            if (!DA.GetData(0, ref input))  return;
             // SetPath clones incoming paths, so the edits below never reach the upstream object;
             // geometry that cannot be converted gives null.
             AiPath path = input.SetPath();
@@ -43,41 +43,41 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
 
             // GetData returns false when the optional input is empty, which keeps the existing
             // stroke value untouched.
-            Color strokeColor = Color.Black; bool setStroke = DA.GetData<Color>(1, ref strokeColor);
-            double width = 1; bool setWidth = DA.GetData<double>(2, ref width);
+            Color strokeColor = Color.Black; bool setStroke = DA.GetData(1, ref strokeColor);
+            double width = 1; bool setWidth = DA.GetData(2, ref width);
             // An unconnected pattern input gives false, so an empty list never overwrites an
             // existing pattern.
-            List<double> pattern = new List<double>(); bool setPattern = DA.GetDataList<double>(3, pattern);
+            List<double> pattern = new List<double>(); bool setPattern = DA.GetDataList(3, pattern);
 
             switch (path.PathType)
             {
                 // Points carry no stroke, so they pass through without changes.
                 case AiPath.PathTypes.Point:
-                    AiPathPoint _point = (AiPathPoint)path;
-                    DA.SetData(0, _point);
+                    AiPathPoint point = (AiPathPoint)path;
+                    DA.SetData(0, point);
                     break;
                 case AiPath.PathTypes.Curve:
-                    AiPathCurve _curve = (AiPathCurve)path;
-                    if (setStroke) _curve.StrokeColor = strokeColor;
-                    if (setWidth) _curve.Width = width;
-                    if (setPattern) _curve.Pattern = pattern;
-                    DA.SetData(0, _curve);
+                    AiPathCurve curve = (AiPathCurve)path;
+                    if (setStroke) curve.StrokeColor = strokeColor;
+                    if (setWidth) curve.Width = width;
+                    if (setPattern) curve.Pattern = pattern;
+                    DA.SetData(0, curve);
                     break;
                 case AiPath.PathTypes.Compound:
-                    AiPathCompound _compound = (AiPathCompound)path;
-                    if (setStroke) _compound.StrokeColor = strokeColor;
-                    if (setWidth) _compound.Width = width;
-                    if (setPattern) _compound.Pattern = pattern;
-                    DA.SetData(0, _compound);
+                    AiPathCompound compound = (AiPathCompound)path;
+                    if (setStroke) compound.StrokeColor = strokeColor;
+                    if (setWidth) compound.Width = width;
+                    if (setPattern) compound.Pattern = pattern;
+                    DA.SetData(0, compound);
                     break;
                 // Empty paths still take stroke settings, so they keep them if they later receive
                 // geometry.
                 case AiPath.PathTypes.None:
-                    AiPathEmpty _empty = (AiPathEmpty)path;
-                    if (setStroke) _empty.StrokeColor = strokeColor;
-                    if (setWidth) _empty.Width = width;
-                    if (setPattern) _empty.Pattern = pattern;
-                    DA.SetData(0, _empty);
+                    AiPathEmpty empty = (AiPathEmpty)path;
+                    if (setStroke) empty.StrokeColor = strokeColor;
+                    if (setWidth) empty.Width = width;
+                    if (setPattern) empty.Pattern = pattern;
+                    DA.SetData(0, empty);
                     break;
             }
         }
