@@ -121,17 +121,17 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
             switch (path.PathType)
             {
                 case AiPath.PathTypes.Point:
-                    AiPathPoint p = (AiPathPoint)path;
-                    DA.SetData(0, p.Geometry);
+                    AiPathPoint point = (AiPathPoint)path;
+                    DA.SetData(0, point.Geometry);
                     break;
 
                 case AiPath.PathTypes.Curve:
-                    AiPathCurve c = (AiPathCurve)path;
-                    DA.SetData(0, c.Geometry);
+                    AiPathCurve curve = (AiPathCurve)path;
+                    DA.SetData(0, curve.Geometry);
                     break;
                 case AiPath.PathTypes.Compound:
-                    AiPathCompound e = (AiPathCompound)path;
-                    DA.SetData(0, e.Geometry);
+                    AiPathCompound compound = (AiPathCompound)path;
+                    DA.SetData(0, compound.Geometry);
                     break;
 
                 // An empty path outputs null, which leaves the Geometry output with no value.

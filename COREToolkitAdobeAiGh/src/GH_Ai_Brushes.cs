@@ -36,10 +36,10 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
 
             // The empty list is replaced by the result of GetBrushes, so only that list reaches
             // the output.
-            List<AiBrush> ls = new List<AiBrush>();
-            ls = doc.GetBrushes();
+            List<AiBrush> brushes = new List<AiBrush>();
+            brushes = doc.GetBrushes();
 
-            DA.SetDataList(0, ls);
+            DA.SetDataList(0, brushes);
         }
 
         protected override Bitmap Icon => Resources.ill_Brushes_Get_01;

@@ -36,10 +36,10 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
 
             // The empty list is replaced by the result of GetGradients, so only that list reaches
             // the output.
-            List<AiGradient> ls = new List<AiGradient>();
-            ls = doc.GetGradients();
+            List<AiGradient> gradients = new List<AiGradient>();
+            gradients = doc.GetGradients();
 
-            DA.SetDataList(0, ls);
+            DA.SetDataList(0, gradients);
         }
 
         protected override Bitmap Icon => Resources.ill_Gradients_Get_01;

@@ -46,83 +46,83 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
         /// </summary>
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            List<Grasshopper.Kernel.Types.IGH_Goo> pgoo = new List<Grasshopper.Kernel.Types.IGH_Goo>();
-            bool cflag = false;
-            bool bflag = true;
+            List<Grasshopper.Kernel.Types.IGH_Goo> objs = new List<Grasshopper.Kernel.Types.IGH_Goo>();
+            bool clear = false;
+            bool bake = true;
 
-            if (!DA.GetDataList(0, pgoo)) return;
+            if (!DA.GetDataList(0, objs)) return;
 
-            Grasshopper.Kernel.Types.IGH_Goo llgoo = null;
+            Grasshopper.Kernel.Types.IGH_Goo layerGoo = null;
             AiLayer alayer = null;
             // Layer is marked optional, but the solve stops when it is missing or is not a layer.
-            if (!DA.GetData(1, ref llgoo)) return;
-            if (!CastGoo.ToAiLayer(llgoo, ref alayer)) return;
+            if (!DA.GetData(1, ref layerGoo)) return;
+            if (!CastGoo.ToAiLayer(layerGoo, ref alayer)) return;
 
-            if (!DA.GetData(2, ref cflag)) return;
-            if (!DA.GetData(3, ref bflag)) return;
+            if (!DA.GetData(2, ref clear)) return;
+            if (!DA.GetData(3, ref bake)) return;
 
-            List<AiPath> rpaths = new List<AiPath>();
-            String jscrip = String.Empty;
+            List<AiPath> paths = new List<AiPath>();
+            String script = String.Empty;
 
-            if (bflag)
+            if (bake)
             {
                 // Clearing removes both plain and compound paths from the layer before the new
                 // ones are added.
-                if (cflag) alayer.ClearPaths();
-                if (cflag) alayer.ClearCompoundPaths();
+                if (clear) alayer.ClearPaths();
+                if (clear) alayer.ClearCompoundPaths();
 
-                List<AiPath> apaths = new List<AiPath>(); List<AiPath.PathTypes> atype = new List<AiPath.PathTypes>();
-                // cnt counts compound paths. ccnt counts curves and points together, because both
+                List<AiPath> apaths = new List<AiPath>(); List<AiPath.PathTypes> order = new List<AiPath.PathTypes>();
+                // compoundCount counts compound paths. pathCount counts curves and points together, because both
                 // come back from GetPaths rather than GetCompoundPaths.
-                int cnt = 0; int ccnt = 0;
+                int compoundCount = 0; int pathCount = 0;
 
-                foreach(Grasshopper.Kernel.Types.IGH_Goo pp in pgoo)
+                foreach(Grasshopper.Kernel.Types.IGH_Goo obj in objs)
                 {
-                    AiPath apath = AssignPath.SetPath(pp);
-                    if (apath.PathType == AiPath.PathTypes.Compound) cnt++;
-                    if (apath.PathType == AiPath.PathTypes.Curve) ccnt++;
-                    if (apath.PathType == AiPath.PathTypes.Point) ccnt++;
-                    atype.Add(apath.PathType);
+                    AiPath apath = AssignPath.SetPath(obj);
+                    if (apath.PathType == AiPath.PathTypes.Compound) compoundCount++;
+                    if (apath.PathType == AiPath.PathTypes.Curve) pathCount++;
+                    if (apath.PathType == AiPath.PathTypes.Point) pathCount++;
+                    order.Add(apath.PathType);
                     apaths.Add(apath);
                 }
 
-                jscrip = ToAiScript.AddPaths(alayer, apaths);
+                script = ToAiScript.AddPaths(alayer, apaths);
                 
                 // The new paths are taken to be the last ones on the layer. All earlier entries
                 // are trimmed so only the newly added tail remains. For example, 10 paths with
-                // ccnt 3 keeps indices 7 to 9. GetPaths lists the compound paths after the plain
+                // pathCount 3 keeps indices 7 to 9. GetPaths lists the compound paths after the plain
                 // ones, so they are left out here.
-                List<AiPath> cpts = alayer.GetPaths().FindAll(p => p.PathType != AiPath.PathTypes.Compound);
-                List<AiPath> cptscompound = alayer.GetCompoundPaths();
-                cpts.RemoveRange(0, cpts.Count - ccnt);
-                cptscompound.RemoveRange(0, cptscompound.Count - cnt);
+                List<AiPath> addedPaths = alayer.GetPaths().FindAll(p => p.PathType != AiPath.PathTypes.Compound);
+                List<AiPath> addedCompounds = alayer.GetCompoundPaths();
+                addedPaths.RemoveRange(0, addedPaths.Count - pathCount);
+                addedCompounds.RemoveRange(0, addedCompounds.Count - compoundCount);
 
                 // The counters are reused as cursors to rebuild the input order. Each compound
                 // path takes the next compound, an empty path draws nothing and is given back as it
                 // came, and every other type takes the next plain path.
-                cnt = 0; ccnt = 0;
-                foreach (AiPath.PathTypes pt in atype)
+                compoundCount = 0; pathCount = 0;
+                foreach (AiPath.PathTypes pt in order)
                 {
                     if (pt == AiPath.PathTypes.Compound)
                     {
-                        rpaths.Add(cptscompound[cnt]);
-                        cnt += 1;
+                        paths.Add(addedCompounds[compoundCount]);
+                        compoundCount += 1;
                     }
                     else if (pt == AiPath.PathTypes.None)
                     {
-                        rpaths.Add(apaths[rpaths.Count]);
+                        paths.Add(apaths[paths.Count]);
                     }
                     else
                     {
-                        rpaths.Add(cpts[ccnt]);
-                        ccnt += 1;
+                        paths.Add(addedPaths[pathCount]);
+                        pathCount += 1;
                     }
                 }
             }
 
-            DA.SetDataList(0, rpaths);
+            DA.SetDataList(0, paths);
             DA.SetData(1, alayer);
-            DA.SetData(2, jscrip);
+            DA.SetData(2, script);
         }
 
         protected override System.Drawing.Bitmap Icon => global::CORE.Toolkit.Adobe.Ai.Gh.Properties.Resources.ill_Path_Multiple_01;

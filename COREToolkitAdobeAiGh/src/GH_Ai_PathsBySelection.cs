@@ -43,15 +43,15 @@ namespace CORE.Toolkit.Adobe.Ai.Gh
 
             // The input's registered default is false, so the true here only stays in effect if
             // GetData leaves it unset.
-            bool bflag = true;
-            DA.GetData(1, ref bflag);
+            bool activate = true;
+            DA.GetData(1, ref activate);
 
             // When Activate is false, an empty list is output and the document selection is never
             // queried.
-            List<AiPath> atxt = new List<AiPath>();
-            if (bflag) atxt = adoc.GetSelectedPaths();
+            List<AiPath> paths = new List<AiPath>();
+            if (activate) paths = adoc.GetSelectedPaths();
             
-            DA.SetDataList(0, atxt);
+            DA.SetDataList(0, paths);
         }
 
         protected override System.Drawing.Bitmap Icon => global::CORE.Toolkit.Adobe.Ai.Gh.Properties.Resources.ill_Path_Selected_01;

@@ -54,11 +54,11 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Graphics
 
             // This empty list is replaced on the next line by the list from GetGraphics, so only
             // that returned list reaches the output.
-            List<AiGraphic> cGraph = new List<AiGraphic>();
-            cGraph = cAiDoc.GetGraphics();
+            List<AiGraphic> cGraphics = new List<AiGraphic>();
+            cGraphics = cAiDoc.GetGraphics();
 
             // Set output
-            DA.SetDataList(0, cGraph);
+            DA.SetDataList(0, cGraphics);
         }
 
         protected override System.Drawing.Bitmap Icon

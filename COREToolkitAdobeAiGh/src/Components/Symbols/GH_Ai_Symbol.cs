@@ -32,11 +32,11 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Symbols
         {
 
         #region Collect data
-            IGH_Goo _doc = null;
+            IGH_Goo docGoo = null;
             AiDoc doc;
-            if (!DA.GetData(0, ref _doc)) return;
+            if (!DA.GetData(0, ref docGoo)) return;
             // Nothing is output unless both a document and a name are supplied.
-            if (!CastGoo.ToAiDoc(_doc, out doc)) return;
+            if (!CastGoo.ToAiDoc(docGoo, out doc)) return;
             string name = string.Empty;
             if (!DA.GetData(1, ref name)) return;
         #endregion

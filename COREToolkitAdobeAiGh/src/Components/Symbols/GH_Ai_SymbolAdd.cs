@@ -49,12 +49,12 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Symbols
             //Catch aggregate input
             List<AiSymbol> symbols = new List<AiSymbol>();
             if (!DA.GetDataList(0, symbols)) return;
-            IGH_Goo _layer = null;
+            IGH_Goo layerGoo = null;
             AiLayer layer;
-            if (!DA.GetData(1, ref _layer)) return;
+            if (!DA.GetData(1, ref layerGoo)) return;
             // Unlike the text components, a layer is required here; without a valid one nothing is
             // output.
-            if (!CastGoo.ToAiLayer(_layer, out layer)) return;
+            if (!CastGoo.ToAiLayer(layerGoo, out layer)) return;
             List<Plane> planes = new List<Plane>();
             if (!DA.GetDataList(2, planes)) return;
             List<double> scales = new List<double>();
@@ -69,8 +69,8 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Symbols
             DA.GetData(4, ref clear);
 
             //Write?
-            bool write = false;
-            DA.GetData(5, ref write);
+            bool bake = false;
+            DA.GetData(5, ref bake);
         #endregion
 
         #region Align data
@@ -93,7 +93,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Symbols
 
         #region Compute
 
-            if (write)
+            if (bake)
             {
                 if (clear)
                     layer.ClearSymbols();

@@ -31,12 +31,12 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Symbols
         {
 
         #region Collect data
-            IGH_Goo _doc = null;
+            IGH_Goo docGoo = null;
             AiDoc doc;
-            if (!DA.GetData(0, ref _doc)) return;
+            if (!DA.GetData(0, ref docGoo)) return;
             // Nothing is output when no document is supplied or the input cannot be cast to a
             // document.
-            if (!CastGoo.ToAiDoc(_doc, out doc)) return;
+            if (!CastGoo.ToAiDoc(docGoo, out doc)) return;
         #endregion
 
         #region Compute

@@ -45,58 +45,58 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
 
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            List<String> texts = new List<String>(); List<Curve> planes = new List<Curve>();
+            List<String> texts = new List<String>(); List<Curve> curves = new List<Curve>();
             if (!DA.GetDataList(0, texts)) return;
             // Curve is registered as optional, but the solve stops when it is empty, so both lists
             // need at least one item.
-            if (!DA.GetDataList(1, planes)) return;
+            if (!DA.GetDataList(1, curves)) return;
 
-            bool cflag = false;
-            if (!DA.GetData(3, ref cflag)) return;
+            bool clear = false;
+            if (!DA.GetData(3, ref clear)) return;
 
-            bool bflag = false;
-            if (!DA.GetData(4, ref bflag)) return;
+            bool bake = false;
+            if (!DA.GetData(4, ref bake)) return;
 
             // The shorter list is padded by repeating its last item. For example, 3 texts and 1
             // curve place all three texts in that one curve.
-            int cnt = Math.Max(texts.Count, planes.Count);
-            for (int i = texts.Count; i < cnt; i++) { texts.Add(texts[texts.Count - 1]); }
-            for (int i = planes.Count; i < cnt; i++) { planes.Add(planes[planes.Count - 1]); }
+            int count = Math.Max(texts.Count, curves.Count);
+            for (int i = texts.Count; i < count; i++) { texts.Add(texts[texts.Count - 1]); }
+            for (int i = curves.Count; i < count; i++) { curves.Add(curves[curves.Count - 1]); }
 
-            Grasshopper.Kernel.Types.IGH_Goo llgoo = null;
-            AiLayer alayer = null;
-            List<AiTextArea> rtexts = new List<AiTextArea>();
+            Grasshopper.Kernel.Types.IGH_Goo layerGoo = null;
+            AiLayer layer = null;
+            List<AiTextArea> textAreas = new List<AiTextArea>();
 
             // The layer is optional. When it is missing or not a layer, the text areas are built
             // without a layer and nothing is baked.
-            bool llflag = DA.GetData(2, ref llgoo);
-            if (llflag) llflag = CastGoo.ToAiLayer(llgoo, ref alayer);
+            bool hasLayer = DA.GetData(2, ref layerGoo);
+            if (hasLayer) hasLayer = CastGoo.ToAiLayer(layerGoo, ref layer);
 
             // Layer-bound areas are created only when a valid layer is present and Bake is true.
             // Clear applies only in that case.
-            if (llflag && bflag)
+            if (hasLayer && bake)
             {
-                if (cflag) alayer.ClearText();
+                if (clear) layer.ClearText();
 
-                for (int i = 0; i < cnt; i++) 
+                for (int i = 0; i < count; i++) 
                 {
-                    rtexts.Add(new AiTextArea(alayer, texts[i], planes[i]));
+                    textAreas.Add(new AiTextArea(layer, texts[i], curves[i]));
                 }
 
-                DA.SetDataList(0, rtexts);
+                DA.SetDataList(0, textAreas);
             }
             else
             {
-                for (int i = 0; i < cnt; i++)
+                for (int i = 0; i < count; i++)
                 {
-                    rtexts.Add(new AiTextArea(texts[i], planes[i]));
+                    textAreas.Add(new AiTextArea(texts[i], curves[i]));
                 }
 
-                DA.SetDataList(0, rtexts);
+                DA.SetDataList(0, textAreas);
             }
 
-            // alayer stays null when no valid layer was given.
-            DA.SetData(1, alayer);
+            // layer stays null when no valid layer was given.
+            DA.SetData(1, layer);
         }
 
         protected override System.Drawing.Bitmap Icon => global::CORE.Toolkit.Adobe.Ai.Gh.Properties.Resources.ill_Text_Add_Frame_01;

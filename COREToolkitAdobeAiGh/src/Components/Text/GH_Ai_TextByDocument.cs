@@ -37,13 +37,13 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
         /// </summary>
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            Grasshopper.Kernel.Types.IGH_Goo dgoo = null;
-            AiDoc adoc = null;
+            Grasshopper.Kernel.Types.IGH_Goo docGoo = null;
+            AiDoc doc = null;
 
-            if (!DA.GetData(0, ref dgoo)) return;
-            if (!CastGoo.ToAiDoc(dgoo, ref adoc)) return;
+            if (!DA.GetData(0, ref docGoo)) return;
+            if (!CastGoo.ToAiDoc(docGoo, ref doc)) return;
 
-            List<AiText> atxt = adoc.GetTexts();
+            List<AiText> atxt = doc.GetTexts();
 
             DA.SetDataList(0, atxt);
         }

@@ -37,13 +37,13 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
         /// </summary>
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            Grasshopper.Kernel.Types.IGH_Goo lgoo = null;
-            AiLayer alayer = null;
+            Grasshopper.Kernel.Types.IGH_Goo layerGoo = null;
+            AiLayer layer = null;
 
-            if (!DA.GetData(0, ref lgoo)) return;
-            if (!CastGoo.ToAiLayer(lgoo, ref alayer)) return;
+            if (!DA.GetData(0, ref layerGoo)) return;
+            if (!CastGoo.ToAiLayer(layerGoo, ref layer)) return;
 
-            List<AiText> atxt = alayer.GetTexts();
+            List<AiText> atxt = layer.GetTexts();
 
             DA.SetDataList(0, atxt);
         }

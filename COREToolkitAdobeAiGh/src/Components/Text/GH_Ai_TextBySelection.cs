@@ -35,22 +35,22 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
 
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            Grasshopper.Kernel.Types.IGH_Goo dgoo = null;
-            AiDoc adoc = null;
+            Grasshopper.Kernel.Types.IGH_Goo docGoo = null;
+            AiDoc doc = null;
 
-            if (!DA.GetData(0, ref dgoo)) return;
-            if (!CastGoo.ToAiDoc(dgoo, ref adoc)) return;
+            if (!DA.GetData(0, ref docGoo)) return;
+            if (!CastGoo.ToAiDoc(docGoo, ref doc)) return;
 
             // The registered default is false, so this local true is not what normally applies.
-            bool bflag = true;
-            DA.GetData(1, ref bflag);
+            bool activate = true;
+            DA.GetData(1, ref activate);
 
             // When Activate is false, an empty list is output and the document selection is never
             // queried.
-            List<AiText> atxt = new List<AiText>();
-            if (bflag) atxt = adoc.GetSelectedTexts();
+            List<AiText> texts = new List<AiText>();
+            if (activate) texts = doc.GetSelectedTexts();
             
-            DA.SetDataList(0, atxt);
+            DA.SetDataList(0, texts);
         }
 
         protected override System.Drawing.Bitmap Icon => global::CORE.Toolkit.Adobe.Ai.Gh.Properties.Resources.ill_Text_Selection_01;

@@ -37,20 +37,20 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
         {
 
         #region Collect data
-            IGH_Goo _layer = null;
+            IGH_Goo layerGoo = null;
             // Nothing is output when no layer is supplied or the input cannot be cast to a layer.
-            if (!DA.GetData(0, ref _layer)) return;
+            if (!DA.GetData(0, ref layerGoo)) return;
             AiLayer layer;
-            if (!CastGoo.ToAiLayer(_layer, out layer)) return;
+            if (!CastGoo.ToAiLayer(layerGoo, out layer)) return;
 
-            bool write = true;
+            bool activate = true;
             // The Activate input defaults to true, so the layer is cleared unless it is turned off
             // explicitly.
-            DA.GetData(1, ref write);
+            DA.GetData(1, ref activate);
         #endregion
 
         #region Compute
-            if (write)
+            if (activate)
             {
                 layer.ClearText();
             }
@@ -60,7 +60,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
             // The layer is output even when Activate is false, so downstream wiring stays
             // connected.
             DA.SetData(0, layer);
-            DA.SetData(1, write);
+            DA.SetData(1, activate);
             #endregion
         }
 

@@ -87,7 +87,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
                     {
                         // For point text only, a justification value of 0 is replaced by 6 before
                         // the cast. Path and area text take the value exactly as given.
-                        if (newJust == 0) newJust = 6;
+                        if (newJust == (int)AiText.Justifications.Left) newJust = (int)AiText.Justifications.FullJustify;
                         textPoint.Justification = (AiText.Justifications)newJust;
                     }
                     DA.SetData(0, textPoint);

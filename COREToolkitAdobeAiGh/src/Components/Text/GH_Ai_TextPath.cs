@@ -55,12 +55,12 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
             if (!DA.GetDataList(1, curveList)) return;
 
             //Clear Write 
-            bool preWrite = false;
-            if (!DA.GetData(3, ref preWrite)) return;
+            bool clear = false;
+            if (!DA.GetData(3, ref clear)) return;
 
             //Write Path
-            bool write = false;
-            if (!DA.GetData(4, ref write)) return;
+            bool bake = false;
+            if (!DA.GetData(4, ref bake)) return;
 
         #endregion
 
@@ -79,19 +79,19 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Components.Text
         #endregion
 
         #region Compute
-            IGH_Goo layer_goo = null;
+            IGH_Goo layerGoo = null;
             AiLayer layer = null;
             List<AiTextCurve> textList = new List<AiTextCurve>();
-            bool layer_cast = DA.GetData(2, ref layer_goo);
+            bool hasLayer = DA.GetData(2, ref layerGoo);
             // A layer that is missing or cannot be cast sends the component down the unbaked path
             // without raising an error.
-            if (layer_cast) layer_cast = CastGoo.ToAiLayer(layer_goo, out layer);
+            if (hasLayer) hasLayer = CastGoo.ToAiLayer(layerGoo, out layer);
 
-            if (layer_cast && write)
+            if (hasLayer && bake)
             {
                 // Clearing happens before any new text is added, so the clear never removes the
                 // text created in this solve.
-                if (preWrite)
+                if (clear)
                     layer.ClearText();
 
                 for (int i = 0; i < maxCount; i++)
