@@ -8,7 +8,7 @@ using static CORE.Toolkit.Adobe.Ai.Gh.Tests.Definition;
 
 namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
 {
-    /// <summary>Jobs J01-J15: application, scripts, documents, saving and exports.</summary>
+    /// <summary>Application, scripts, documents, saving and exports.</summary>
     public class AppDocsExportTests
     {
         static global::Illustrator.Application Ill => (global::Illustrator.Application)new AiApp().ComObj;
@@ -32,7 +32,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         }
 
         [Fact]
-        public void J01_ApplicationComesOutOnlyWhileActivated()
+        public void ApplicationComesOutOnlyWhileActivated()
         {
             var def = new Definition();
             var on = def.Add(new GH_Ai_App_Application(), new object[] { true });
@@ -43,7 +43,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         }
 
         [Fact]
-        public void J02_ScriptRunsOnlyWhileRunIsTrue()
+        public void ScriptRunsOnlyWhileRunIsTrue()
         {
             var doc = NewDoc();
             var def = new Definition();
@@ -58,7 +58,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         }
 
         [Fact]
-        public void J03_ScriptFileRunsAndAMissingFileRunsNothing()
+        public void ScriptFileRunsAndAMissingFileRunsNothing()
         {
             var doc = NewDoc();
             var file = Path.Combine(NewDir(), "name.jsx");
@@ -75,7 +75,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         }
 
         [Fact]
-        public void J04_NamedDocumentIsMadeOnceAndTheUnnamedOneIsTheActive()
+        public void NamedDocumentIsMadeOnceAndTheUnnamedOneIsTheActive()
         {
             string name = "Set " + Guid.NewGuid();
             var def = new Definition();
@@ -91,7 +91,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         }
 
         [Fact]
-        public void J05_EveryOpenDocumentIsListed()
+        public void EveryOpenDocumentIsListed()
         {
             var a = NewDoc(); var b = NewDoc();
             var def = new Definition();
@@ -103,7 +103,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         }
 
         [Fact]
-        public void J06_FilesOpenOnlyWhenLoadIsTrue()
+        public void FilesOpenOnlyWhenLoadIsTrue()
         {
             var dir = NewDir();
             var def = new Definition();
@@ -117,7 +117,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         }
 
         [Fact]
-        public void J07_DocumentIsDeconstructed()
+        public void DocumentIsDeconstructed()
         {
             var file = NewFile(NewDir(), "plan.ai");
             var def = new Definition();
@@ -131,7 +131,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         }
 
         [Fact]
-        public void J08_DocumentIsSavedAsEachExtensionOnlyWhenSaveIsTrue()
+        public void DocumentIsSavedAsEachExtensionOnlyWhenSaveIsTrue()
         {
             var dir = NewDir();
             var def = new Definition();
@@ -145,7 +145,7 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         }
 
         [Fact]
-        public void J09_DocumentClosesSavedOnlyWhenSaveIsTrue()
+        public void DocumentClosesSavedOnlyWhenSaveIsTrue()
         {
             var dir = NewDir();
             var def = new Definition();
@@ -160,32 +160,32 @@ namespace CORE.Toolkit.Adobe.Ai.Gh.Tests
         }
 
         [Fact]
-        public void J10_PngHasItsMatteAndClipping() =>
+        public void PngHasItsMatteAndClipping() =>
             Assert.Contains("Format: PNG24\nOptions: AntiAliasing=True ArtBoardClipping=False Transparency=False Matte=True MatteColor=RGB(255,0,0)",
                 Export(new GH_Ai_ExportPng(), Color.Red, false));
 
         [Fact]
-        public void J11_JpegHasItsQuality() =>
+        public void JpegHasItsQuality() =>
             Assert.Contains("Format: JPEG\nOptions: AntiAliasing=True ArtBoardClipping=True Matte=False BlurAmount=0 QualitySetting=40",
                 Export(new GH_Ai_ExportJpg(), null, null, 40));
 
         [Fact]
-        public void J12_GifHasItsColourCount() =>
+        public void GifHasItsColourCount() =>
             Assert.Contains("Format: GIF\nOptions: AntiAliasing=True Matte=True MatteColor=RGB(0,0,255) ColorCount=16",
                 Export(new GH_Ai_ExportGif(), Color.Blue, 16));
 
         [Fact]
-        public void J13_TiffHasItsResolution() =>
+        public void TiffHasItsResolution() =>
             Assert.Contains("Format: TIFF\nOptions: AntiAliasing=1 Resolution=300 SaveMultipleArtboards=False",
                 Export(new GH_Ai_ExportTif(), false, 300));
 
         [Fact]
-        public void J14_SvgHasItsDigits() =>
+        public void SvgHasItsDigits() =>
             Assert.Contains("Format: SVG\nOptions: CoordinatePrecision=3 EmbedRasterImages=False SaveMultipleArtboards=True",
                 Export(new GH_Ai_ExportSvg(), 3, false));
 
         [Fact]
-        public void J15_DxfHasItsTextOutlineAndUnits()
+        public void DxfHasItsTextOutlineAndUnits()
         {
             Assert.Contains("Format: AutoCAD\nOptions: ConvertTextToOutlines=False ExportFileFormat=0 ExportOption=1 RasterFormat=0 Unit=3", Export(new GH_Ai_ExportDwg()));
             Assert.Contains("ConvertTextToOutlines=True ExportFileFormat=0 ExportOption=1 RasterFormat=0 Unit=2", Export(new GH_Ai_ExportDwg(), true, 2));
